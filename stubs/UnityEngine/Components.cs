@@ -1,0 +1,139 @@
+// Stand-in for the Unity engine (UnityEngine): a plain replacement so the game scripts build and run here; not the engine.
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject owner;
+
+        public GameObject gameObject => owner;
+        public Transform transform => owner?.transform;
+
+        public override string name
+        {
+            get => owner == null ? "" : owner.name;
+            set
+            {
+                if (owner != null)
+                    owner.name = value;
+            }
+        }
+
+        public T GetComponent<T>() => owner == null ? default(T) : owner.GetComponent<T>();
+        public void SendMessage(string methodName) => owner.SendMessage(methodName);
+        public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
+    }
+
+    // The parent only groups objects for activation: local and world values are the same stored value.
+    public class Transform : Component
+    {
+        Quaternion storedRotation = Quaternion.identity;
+        Transform parentTransform;
+        internal readonly System.Collections.Generic.List<Transform> children = new System.Collections.Generic.List<Transform>();
+
+        public Transform parent
+        {
+            get => parentTransform;
+            set
+            {
+                parentTransform?.children.Remove(this);
+                parentTransform = value;
+                value?.children.Add(this);
+            }
+        }
+
+        public Vector3 position { get; set; }
+
+        public Vector3 localPosition
+        {
+            get => position;
+            set => position = value;
+        }
+
+        public Quaternion rotation
+        {
+            get => storedRotation;
+            // An all-zero quaternion (default) is taken as "no rotation".
+            set => storedRotation = value.x == 0f && value.y == 0f && value.z == 0f && value.w == 0f
+                ? Quaternion.identity : value;
+        }
+
+        public Quaternion localRotation
+        {
+            get => rotation;
+            set => rotation = value;
+        }
+
+        public Vector3 eulerAngles
+        {
+            get => storedRotation.eulerAngles;
+            set => rotation = Quaternion.Euler(value);
+        }
+
+        public void Translate(Vector3 translation) => position += storedRotation * translation;
+    }
+
+    public class Behaviour : Component
+    {
+        bool isEnabled = true;
+
+        public bool enabled
+        {
+            get => isEnabled;
+            set
+            {
+                if (isEnabled == value)
+                    return;
+                isEnabled = value;
+                if (this is MonoBehaviour behaviour && behaviour.awoken && !isDestroyed
+                    && owner != null && owner.activeInHierarchy)
+                {
+                    EngineHost.CallMessage(behaviour, value ? "OnEnable" : "OnDisable");
+                }
+            }
+        }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awoken;
+        internal bool started;
+
+        public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartRoutine(this, routine);
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            if (routine != null)
+                EngineHost.StopRoutines(this, routine, null);
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null)
+                EngineHost.StopRoutines(this, null, routine);
+        }
+
+        public void StopAllCoroutines() => EngineHost.StopRoutines(this, null, null);
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+    }
+
+    public class BoxCollider : Collider
+    {
+    }
+
+    public class Renderer : Component
+    {
+        Material currentMaterial;
+
+        public Material material
+        {
+            get => currentMaterial ??= new Material();
+            set => currentMaterial = value;
+        }
+    }
+}

@@ -15,7 +15,11 @@ public static class Program
     {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-        EngineHost.BuildScene = Scenes.Build;
+        EngineHost.BuildScene = scene =>
+        {
+            Console.WriteLine("scene " + scene);
+            Scenes.Build(scene);
+        };
         Dictionary<GameObject, string> before = Screen();
         Run(() => EngineHost.LoadScene("Garage"));
         before = Report(before);
@@ -143,8 +147,6 @@ public static class Program
     static Dictionary<GameObject, string> Report(Dictionary<GameObject, string> before)
     {
         Dictionary<GameObject, string> now = Screen();
-        if (EngineHost.Objects.All(go => !before.ContainsKey(go)) && before.Count > 0)
-            Console.WriteLine("scene " + Application.loadedLevelName);
         foreach (KeyValuePair<GameObject, string> shown in now)
         {
             if (!before.TryGetValue(shown.Key, out string was))

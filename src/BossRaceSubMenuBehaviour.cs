@@ -156,6 +156,9 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 		menumanager.Menues.SetActive (false);
 		menumanager.Rig_Cam.SetActive (false);
 		menumanager.Menu_Cam.SetActive (false);
+		MissionManager.PlayerLevel = PlayerLevel;
+		MissionManager.CurrentOponent = CurrentOponent;
+		RaceMenuBehaviour.LoadRace ("BossRace", PlayerLevel);
 	}
 
 
@@ -477,6 +480,9 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 		menumanager.Menues.SetActive (false);
 		menumanager.Rig_Cam.SetActive (false);
 		menumanager.Menu_Cam.SetActive (false);
+		MissionManager.PlayerLevel = PlayerLevel;
+		MissionManager.CurrentOponent = CurrentOponent;
+		RaceMenuBehaviour.LoadRace ("BossRace", PlayerLevel);
 	}
 
 	public void UpgradeCar ()

@@ -290,7 +290,7 @@ public class CarCustomizeMenu : MonoBehaviour
             OnScreenVinylColorID--;
 
             if (carsmanager.cars_specs[OnScreenCarID].mymaterial.GetColor("_DecalColor") == VinylColor[OnScreenVinylColorID])
-                OnScreenCarColorID--;
+                OnScreenVinylColorID--;
 
             carsmanager.cars_specs[OnScreenCarID].mymaterial.SetColor("_DecalColor", VinylColor[OnScreenVinylColorID]);
 

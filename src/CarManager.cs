@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Reads the saved selection index at start; nothing else here uses it.
+/// Reads the saved selection index at start; NextCar steps it through the cars.
 /// </summary>
 public class CarManager : MonoBehaviour {
 
@@ -18,6 +18,8 @@ public class CarManager : MonoBehaviour {
 
 	public void NextCar()
 	{
-
+		CarToSelect = (CarToSelect + 1) % CarInUse.Length;
+		for (int i = 0; i < CarInUse.Length; i++)
+			CarInUse[i].SetActive(i == CarToSelect);
 	}
 }

@@ -11,7 +11,8 @@ public class GetPrice : MonoBehaviour {
 	public float mydelay;
 	// Use this for initialization
 	void Start () {
-	
+		StartCoroutine(WaitPrize());
+		StartCoroutine(PrizeSound());
 	}
 	
 	void Awake () {

@@ -302,7 +302,7 @@ public class MyBossSpecifications : MonoBehaviour
 	{
 
 		
-		PlayerPrefs.SetInt("isLevel"+LevelID+"_"+CurrentOponent+"_oponenetbeated",1);
+		PlayerPrefs.SetInt("isLevel_"+LevelID+"_Boss_"+CurrentOponent+"_Beated",1);
 		OponenetsBeat[CurrentOponent] = true;
 		CurrentOponent+=1;
 		

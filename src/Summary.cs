@@ -206,10 +206,18 @@ public class Summary : MonoBehaviour
             PlayerPrefs.SetInt("Season_" + MissionManager.SelectedSeason + "_RankingRaceLevel", coins - 1);
             PlayerPrefs.SetInt("isRankingtRacePlayed", 1);
         }
-        if (MissionManager.RaceType == "StreetRqace" && MissionManager.isRaceWon)
+        if (MissionManager.RaceType == "StreetRace" && MissionManager.isRaceWon)
         {
             PlayerPrefs.SetInt("isStreetRacePlayed", 1);
         }
+        if (MissionManager.RaceType == "FirstRun")
+        {
+            if (MissionManager.isRaceWon)
+                PlayerPrefs.SetInt("isFirstRun", 0);
+            else
+                PlayerPrefs.SetInt("isFirstRunFailed", 1);
+        }
+        PlayerPrefs.SetInt("GameCount", PlayerPrefs.GetInt("GameCount") + 1);
         MissionManager.isRacemenu = true;
 
         Loading.Level = "Garage";

@@ -147,6 +147,7 @@ public class VideoAddReviewPopUp : MonoBehaviour
         menumanager.Menues.SetActive(false);
         menumanager.TopBar.SetActive(false);
         menumanager.GoldExchangeMenu.SetActive(true);
+        menumanager.currentmenuindex = MenuIndex.atGoldExch;
 
         // The pop-up is turned off 0.1 s later by DelayOff, not here.
         StartCoroutine(DelayOff());
@@ -172,6 +173,7 @@ public class VideoAddReviewPopUp : MonoBehaviour
         menumanager.Menues.SetActive(false);
         menumanager.TopBar.SetActive(false);
         menumanager.SilverExchangeMenu.SetActive(true);
+        menumanager.currentmenuindex = MenuIndex.atSilverExch;
         StartCoroutine(DelayOff());
 
 

@@ -141,6 +141,7 @@ public static class Scenes
         button.MyParent = Obj(name + "Icon", button.gameObject);
         button.MyParent.AddComponent<Animation>();
         button.ButtonFX = Obj(name + "FX", button.gameObject, false);
+        button.gameObject.AddComponent<ClickAudio>().myaudio = MyAudio.Click;
         return button;
     }
 

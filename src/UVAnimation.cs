@@ -29,7 +29,7 @@ public class UVAnimation : MonoBehaviour
         // gives 11.
         index = (int)(Time.time * fps);
         index = index % (uvTileY * uvTileX);
-        size = new Vector2(1.0f / uvTileY, 1.0f / uvTileX);
+        size = new Vector2(1.0f / uvTileX, 1.0f / uvTileY);
         int uIndex = index % uvTileX;
         // With 4 columns, frame 11 sits in column 3, row 2.
         int vIndex = index / uvTileX;

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,10 +16,11 @@ public abstract class GameTest
         Debug.Quiet = true;
         EngineHost.Reset();
         PlayerPrefs.DeleteAll();
-        Random.InitState(7);
+        UnityEngine.Random.InitState(7);
         EngineHost.BuildScene = Scenes.Build;
-        MissionManager.isRacemenu = false;
-        MissionManager.RaceType = "";
+        foreach (var field in typeof(MissionManager).GetFields(BindingFlags.Public | BindingFlags.Static))
+            field.SetValue(null, field.FieldType == typeof(string) ? "" : Activator.CreateInstance(field.FieldType));
+        MissionManager.isWin = true;
         UnityEngine.Advertisements.Advertisement.RewardedVideoReady = true;
     }
 

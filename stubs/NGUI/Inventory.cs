@@ -19,7 +19,6 @@ public class InvBaseItem
     }
 
     public int id;
-    public string name;
     public Slot slot = Slot.None;
     public int minItemLevel = 1;
     public int maxItemLevel = 50;
@@ -127,8 +126,6 @@ public abstract class UIItemSlot : MonoBehaviour
 
     protected abstract InvGameItem observedItem { get; }
     protected abstract InvGameItem Replace(InvGameItem item);
-
-    public InvGameItem item { get { return observedItem; } }
 
     void OnClick()
     {

@@ -57,8 +57,6 @@ namespace UnityEngine
             lastOpenedURL = url;
             Debug.Log("Application.OpenURL: " + url);
         }
-
-        public static void Quit() => Debug.Log("Application.Quit");
     }
 
     public static class Debug
@@ -80,12 +78,7 @@ namespace UnityEngine
     {
         None,
         UpArrow,
-        DownArrow,
-        LeftArrow,
-        RightArrow,
-        Space,
-        Escape,
-        Return
+        DownArrow
     }
 
     public static class Input

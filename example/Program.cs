@@ -27,6 +27,7 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
         {
+            if (Console.IsInputRedirected) Console.WriteLine("> " + line);
             string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) continue;
             if (words[0] == "quit") break;
@@ -133,6 +134,8 @@ public static class Program
         if (label != null && label.text != "") text += " \"" + label.text + "\"";
         UISprite sprite = go.GetComponent<UISprite>();
         if (sprite != null) text += " fill " + sprite.fillAmount.ToString("0.000") + " " + sprite.color;
+        AudioSource sound = go.GetComponent<AudioSource>();
+        if (sound != null && sound.isPlaying) text += " playing " + sound.clip?.name;
         return text;
     }
 

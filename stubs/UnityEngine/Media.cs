@@ -68,17 +68,25 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
+        bool playing;
+        float startTime;
+
         public float pitch { get; set; } = 1f;
-        public float volume { get; set; } = 1f;
-        public bool loop { get; set; }
         public AudioClip clip { get; set; }
-        public bool isPlaying { get; private set; }
+
+        // A clip plays for its length; a source with no clip plays until stopped.
+        public bool isPlaying => playing && (clip == null || Time.time < startTime + clip.length);
 
         // How many times PlayOneShot was called (for checks by the host).
         public int oneShotCount { get; private set; }
 
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        public void Play()
+        {
+            playing = true;
+            startTime = Time.time;
+        }
+
+        public void Stop() => playing = false;
 
         // Plays over the source: clip and isPlaying stay as they are.
         public void PlayOneShot(AudioClip clip) => oneShotCount++;

@@ -79,6 +79,7 @@ public static class Program
                         Console.WriteLine("  " + pref.Key + " = " + pref.Value);
                 break;
             case "load":
+                SceneKit.AppStart();
                 EngineHost.LoadScene(arg);
                 break;
             case "help":

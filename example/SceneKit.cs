@@ -42,6 +42,17 @@ public static class SceneKit
     }
 
     /// <summary>
+    /// As when the app is opened again: the race state that MissionManager hands between scenes goes
+    /// back to its start values.
+    /// </summary>
+    public static void AppStart()
+    {
+        foreach (FieldInfo field in typeof(MissionManager).GetFields(BindingFlags.Static | BindingFlags.Public))
+            field.SetValue(null, field.FieldType == typeof(string) ? "" : Activator.CreateInstance(field.FieldType));
+        MissionManager.isWin = true;
+    }
+
+    /// <summary>
     /// The placeholder helper: every public field still empty gets its own object. A field of a
     /// script type that the scene holds once is pointed at that one; an object field gets a new
     /// object under its owner, hidden; a widget or engine component field gets a new shown object

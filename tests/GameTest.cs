@@ -1,6 +1,4 @@
-using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,9 +16,7 @@ public abstract class GameTest
         PlayerPrefs.DeleteAll();
         UnityEngine.Random.InitState(7);
         EngineHost.BuildScene = Scenes.Build;
-        foreach (var field in typeof(MissionManager).GetFields(BindingFlags.Public | BindingFlags.Static))
-            field.SetValue(null, field.FieldType == typeof(string) ? "" : Activator.CreateInstance(field.FieldType));
-        MissionManager.isWin = true;
+        SceneKit.AppStart();
         UnityEngine.Advertisements.Advertisement.RewardedVideoReady = true;
     }
 
@@ -58,6 +54,19 @@ public abstract class GameTest
         EngineHost.LoadScene("Garage");
         EngineHost.Frame();
         return Only<MenuManager>();
+    }
+
+    /// <summary>A returning player's race menu, opened from the main menu unless a race just ended.</summary>
+    protected static MenuManager RaceMenu()
+    {
+        ReturningPlayer();
+        MenuManager menu = Garage();
+        if (!Shown("RaceMenu"))
+        {
+            Click("Race");
+            EngineHost.Run(0.1f);
+        }
+        return menu;
     }
 
     /// <summary>

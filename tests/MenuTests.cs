@@ -159,10 +159,7 @@ public class MenuTests : GameTest
     [Fact]
     public void M6_FirstTapFocusesAndSecondTapPlays()
     {
-        ReturningPlayer();
-        MenuManager menu = Garage();
-        Click("Race");
-        EngineHost.Run(0.1f);
+        MenuManager menu = RaceMenu();
         Assert.True(Shown("StreetRaceFX") && Shown("Season1Ranking"));
         Assert.Equal("100", Text("Season1Ranking"));
 
@@ -179,10 +176,7 @@ public class MenuTests : GameTest
     [Fact]
     public void M6_MostWantedOpensTheCriminalsAndBossRaceItsMenu()
     {
-        ReturningPlayer();
-        MenuManager menu = Garage();
-        Click("Race");
-        EngineHost.Run(0.1f);
+        MenuManager menu = RaceMenu();
         Click("MostWanted");
         Assert.True(Shown("MostwantedMenu"));
         Click("MostWanted");
@@ -199,10 +193,7 @@ public class MenuTests : GameTest
     [Fact]
     public void M6_QuickBoostOffersABoostOrShowsTheRacesLeft()
     {
-        ReturningPlayer();
-        MenuManager menu = Garage();
-        Click("Race");
-        EngineHost.Run(0.1f);
+        MenuManager menu = RaceMenu();
         Click("QuickBoost");
         Assert.True(Shown("QuickBoostPopUp"));
         Assert.Equal((MenuIndex.atQuickBoost, MenuIndex.atRaceMenu), (menu.currentmenuindex, menu.recentmenuindex));

@@ -47,11 +47,8 @@ public class RaceTests : GameTest
 
     static BossRaceSubMenuBehaviour BossMenu(int carId = 0)
     {
-        ReturningPlayer();
         PlayerPrefs.SetInt("Player_C_CarID", carId);
-        Garage();
-        Click("Race");
-        EngineHost.Run(0.1f);
+        RaceMenu();
         Click("BossFight");
         return Only<BossRaceSubMenuBehaviour>();
     }
@@ -186,13 +183,7 @@ public class RaceTests : GameTest
 
     static CriminalDetails[] Criminals()
     {
-        ReturningPlayer();
-        Garage();
-        if (!Shown("RaceMenu"))
-        {
-            Click("Race");
-            EngineHost.Run(0.1f);
-        }
+        RaceMenu();
         Only<RaceMenuBehaviour>().ShowMostwantedCriminal();
         return Only<OponentsManager>().Criminals;
     }

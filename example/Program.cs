@@ -54,12 +54,12 @@ public static class Program
         switch (words[0])
         {
             case "click":
-                Find(arg).SendMessage("OnClick");
+                Tappable(arg).SendMessage("OnClick");
                 EngineHost.Frame();
                 break;
             case "press":
             case "release":
-                Find(arg).SendMessage("OnPress", words[0] == "press");
+                Tappable(arg).SendMessage("OnPress", words[0] == "press");
                 EngineHost.Frame();
                 break;
             case "call":
@@ -94,6 +94,19 @@ public static class Program
     static GameObject Find(string name)
     {
         return EngineHost.FindAny(name) ?? throw new ArgumentException("no object named " + name);
+    }
+
+    /// <summary>
+    /// A tap reaches an object only while its collider and button are enabled, as in NGUI.
+    /// </summary>
+    static GameObject Tappable(string name)
+    {
+        GameObject go = Find(name);
+        Collider collider = go.GetComponent<Collider>();
+        UIButton button = go.GetComponent<UIButton>();
+        if ((collider != null && !collider.enabled) || (button != null && !button.isEnabled))
+            throw new InvalidOperationException(name + " takes no taps now");
+        return go;
     }
 
     /// <summary>

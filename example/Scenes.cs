@@ -122,7 +122,6 @@ public static class Scenes
             if (field.FieldType == typeof(GameObject) && field.GetValue(menu) == null)
                 field.SetValue(menu, EngineHost.FindAny(field.Name));
         menu.MenuRace = menu.RaceMenu;
-        menu.FreeRewardButton = EngineHost.FindAny("FreeRewardButton");
     }
 
     /// <summary>A panel that MyBehaviour swaps out; its contents are a child object.</summary>

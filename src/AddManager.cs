@@ -9,6 +9,7 @@ public class AddManager : MonoBehaviour
 	public int GoldVideoReward = 2;
 	public int SilverVideoReward = 500;
 	public GameData datamanager;
+	public MenuManager menumanager;
 	public VideoAddReviewPopUp videoaddpopup;
 
 	const string InterstitialPlacement = "video";
@@ -47,6 +48,7 @@ public class AddManager : MonoBehaviour
 		int amount = isGold ? GoldVideoReward : SilverVideoReward;
 		PlayerPrefs.SetInt (key, PlayerPrefs.GetInt (key) + amount);
 		datamanager.UserPrefRead ();
+		menumanager.TopBar.GetComponent<TopBarBeahviour> ().ReadUserData ();
 		videoaddpopup.ShowRewardCollected (isGold, amount);
 	}
 }

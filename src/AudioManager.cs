@@ -12,6 +12,15 @@ public class AudioManager : MonoBehaviour
 	public AudioSource FXSource;
 	public AudioClip[] FXClips;
 
+	/// <summary>
+	/// Sound and music switched off stay off until switched on again, in this and later starts.
+	/// </summary>
+	void Awake ()
+	{
+		isFX = PlayerPrefs.GetInt ("isFXOff") == 0;
+		isMusic = PlayerPrefs.GetInt ("isMusicOff") == 0;
+	}
+
 	public void PlayMusic ()
 	{
 		if (isMusic)
@@ -43,11 +52,13 @@ public class AudioManager : MonoBehaviour
 	public void FxTweak ()
 	{
 		isFX = !isFX;
+		PlayerPrefs.SetInt ("isFXOff", isFX ? 0 : 1);
 	}
 
 	public void MusicTweak ()
 	{
 		isMusic = !isMusic;
+		PlayerPrefs.SetInt ("isMusicOff", isMusic ? 0 : 1);
 		if (isMusic)
 		{
 			MusicSource.Play ();

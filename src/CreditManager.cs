@@ -1,10 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Called by CarLocked after a purchase; it only writes an empty log line.
+/// Called by CarLocked after a purchase; the top bar shows the coins and gold left.
 /// </summary>
 public class CreditManager : MonoBehaviour
 {
+	public GameData datamanager;
+	public MenuManager menumanager;
+
 	// Use this for initialization
 	void Start()
 	{
@@ -12,6 +15,7 @@ public class CreditManager : MonoBehaviour
 	
 	public void UpdateCredits()
 	{
-		Debug.Log (string.Empty);
+		datamanager.UserPrefRead ();
+		menumanager.TopBar.GetComponent<TopBarBeahviour> ().ReadUserData ();
 	}
 }

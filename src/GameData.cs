@@ -11,6 +11,7 @@ public class GameData : MonoBehaviour
 	public string PowerBonusCountPref = "P_PowerBonus";
 
 	public CarsManager carsmanager;
+	public MenuManager menumanager;
 	public UILabel DistanceTravelLabel;
 	public UILabel CarsCollectedLabel;
 
@@ -37,6 +38,7 @@ public class GameData : MonoBehaviour
 	{
 		PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins") - coins);
 		UserPrefRead ();
+		menumanager.TopBar.GetComponent<TopBarBeahviour> ().ReadUserData ();
 	}
 
 	public void ShowLocalStats ()

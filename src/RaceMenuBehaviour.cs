@@ -69,6 +69,7 @@ public class RaceMenuBehaviour : MonoBehaviour
 		FocusButton ();
 		menumanager.MostwantedMenu.SetActive (false);
 		menumanager.RankingMenu.SetActive (false);
+		menumanager.RaceSubMenu.SetActive (true);
 		StreetRaceMenu.SetActive (true);
 		SetSeasonsRanking ();
 		menumanager.currentmenuindex = MenuIndex.atRaceSubMenu;

@@ -162,6 +162,10 @@ public class MenuTests : GameTest
         MenuManager menu = RaceMenu();
         Assert.True(Shown("StreetRaceFX") && Shown("Season1Ranking"));
         Assert.Equal("100", Text("Season1Ranking"));
+        menu.BackButton();
+        Click("Race");
+        EngineHost.Run(0.1f);
+        Assert.True(Shown("StreetRaceMenu"));
 
         Click("RankingRace");
         Assert.True(Get<GameButtonBehaviour>("RankingRace").isfocused && Shown("RankingRaceFX") && Shown("RankingMenu"));
@@ -219,6 +223,13 @@ public class MenuTests : GameTest
         Assert.False(Obj("Level1").activeSelf || Obj("Level2").activeSelf);
         Assert.False(Shown("GoldNotification"));
         Assert.Equal(1, PlayerPrefs.GetInt("GameCount"));
+        Only<AddManager>().ShowUnityRewrdedVideo(false);
+        Assert.Equal("1250", Text("Coins"));
+        Only<GameData>().decCoin(50);
+        Assert.Equal("1200", Text("Coins"));
+        PlayerPrefs.SetInt("Gold", 2);
+        Only<CreditManager>().UpdateCredits();
+        Assert.Equal("2", Text("GoldCoins"));
 
         PlayerPrefs.SetInt("GameCount", 5);
         Garage();
@@ -243,6 +254,9 @@ public class MenuTests : GameTest
         audio.FXSource.Stop();
         audio.PlayFX(3);
         Assert.False(audio.FXSource.isPlaying);
+        menu = Garage();
+        audio = Only<AudioManager>();
+        Assert.False(audio.isFX || audio.MusicSource.isPlaying || menu.MusicOn.activeSelf);
 
         menu.MusicTweak();
         Assert.True(audio.MusicSource.isPlaying && menu.MusicOn.activeSelf);

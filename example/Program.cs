@@ -63,7 +63,7 @@ public static class Program
                 EngineHost.Frame();
                 break;
             case "call":
-                Call(Find(arg), words[2], words.Length > 3 ? words[3] : null);
+                Call(Reachable(arg), words[2], words.Length > 3 ? words[3] : null);
                 EngineHost.Frame();
                 break;
             case "wait":
@@ -97,11 +97,22 @@ public static class Program
     }
 
     /// <summary>
-    /// A tap reaches an object only while its collider and button are enabled, as in NGUI.
+    /// A button of a hidden screen takes no tap, nor does a call from its event.
+    /// </summary>
+    static GameObject Reachable(string name)
+    {
+        GameObject go = Find(name);
+        if (!Shown(go))
+            throw new InvalidOperationException(name + " is not shown");
+        return go;
+    }
+
+    /// <summary>
+    /// A tap reaches an object only while it is shown and its collider and button are enabled, as in NGUI.
     /// </summary>
     static GameObject Tappable(string name)
     {
-        GameObject go = Find(name);
+        GameObject go = Reachable(name);
         Collider collider = go.GetComponent<Collider>();
         UIButton button = go.GetComponent<UIButton>();
         if ((collider != null && !collider.enabled) || (button != null && !button.isEnabled))

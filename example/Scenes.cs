@@ -40,8 +40,8 @@ public static class Scenes
         Obj<OfferManager>("OfferManager");
 
         GameObject garage = Obj("Garage3D");
-        Obj<RotateTransform>("Turntable", garage);
-        GameObject[] cars = Many("Car", CarCount, garage);
+        GameObject turntable = Obj<RotateTransform>("Turntable", garage).gameObject;
+        GameObject[] cars = Many("Car", CarCount, turntable);
         GameObject[] specObjects = Many("CarSpecs", CarCount, null, true);
         CarSpecs[] specs = Each<CarSpecs>(specObjects);
         for (int i = 0; i < CarCount; i++) Car(specs[i], i);
@@ -69,7 +69,7 @@ public static class Scenes
             button.MyRtPrnt_MainMen = main;
         }
 
-        RaceMenu(menu, menues, levels, oponents);
+        RaceMenu(menues, levels, oponents);
 
         GameObject garageMenu = Obj("GarageMenu", menues, false);
         Panel(garageMenu, true);
@@ -98,7 +98,8 @@ public static class Scenes
             Obj(popup, null, false);
         GameObject noCoins = Obj("OutOfCOinsPopUp", null, false);
         Panel(noCoins, false);
-        Obj<SimpleBackButton>("OutOfCoinsClose", noCoins).isPopUp = true;
+        Obj<SimpleBackButton>("OutOfCoinsClose", noCoins).MyRootParent = noCoins;
+        Obj<FreeRewardbehaviour>("QuickBoostFreeReward", noCoins);
         GameObject noSilver = Obj("OutofSilverCoinPopUp", null, false);
         Panel(noSilver, false);
         Obj<SimpleBackButton>("OutOfSilverClose", noSilver).MyRootParent = noSilver;
@@ -108,13 +109,17 @@ public static class Scenes
         boostButton.MyRootParent = boost;
         boostButton.MyGoldCOins = 5;
         boostButton.MyRacesPowerUp = 3;
-        Obj<FreeRewardbehaviour>("QuickBoostFreeReward", boost);
         RewardPopUp();
         Exchange("GoldExchangeMenu", true);
         Exchange("SilverExchangeMenu", false);
 
         GameObject firstRun = Obj("FirstRun", null, false);
-        Obj("FirstTime", firstRun, false);
+        GameObject firstTime = Obj("FirstTime", firstRun, false);
+        DelayScript intro = Label("FirstTimeText", firstTime).gameObject.AddComponent<DelayScript>();
+        intro.GetComponent<UILabel>().enabled = false;
+        intro.gameObject.AddComponent<TypewriterEffect>().enabled = false;
+        intro.ShowMe = Obj("ShowMe", firstTime);
+        intro.delay = 1;
         Obj("Failed", firstRun, false);
         Obj("Assistant_1st_Menu", null, false);
 
@@ -208,7 +213,7 @@ public static class Scenes
         Obj("MoreSubMenuButton", bar.gameObject);
     }
 
-    static void RaceMenu(MenuManager menu, GameObject menues, MyBossSpecifications[] levels, OponentsManager oponents)
+    static void RaceMenu(GameObject menues, MyBossSpecifications[] levels, OponentsManager oponents)
     {
         RaceMenuBehaviour race = Obj<RaceMenuBehaviour>("RaceMenu", menues, false);
         MyBehaviour racePanel = race.gameObject.AddComponent<MyBehaviour>();
@@ -235,7 +240,7 @@ public static class Scenes
         for (int i = 0; i < 3; i++)
             race.RaceMenuButtons[i].MyNeighbours = race.RaceMenuButtons.Take(3).Where((b, k) => k != i).Select(b => b.MyParent).ToArray();
 
-        BossRaceSubMenuBehaviour boss = Obj<BossRaceSubMenuBehaviour>("BossRaceMenu", race.gameObject, false);
+        BossRaceSubMenuBehaviour boss = Obj<BossRaceSubMenuBehaviour>("BossRaceMenu", menues, false);
         boss.submenus = Submenus.PreRaceMenu;
         boss.MyLevel_Details = levels;
         race.BossBattleMenu = boss.gameObject;
@@ -289,9 +294,9 @@ public static class Scenes
         popup.RewardCollectedMenu = Obj("RewardCollectedMenu", popup.MyContent, false);
         popup.CoinLabel = Label("RewardCoins", popup.RewardCollectedMenu);
         popup.GoldRewardButton = Obj("GoldRewardButton", popup.RewardMenu);
-        popup.GoldRewardButton.AddComponent<UIButton>();
+        popup.GoldRewardButton.AddComponent<UIButton>().onClick = popup.ShowGoldRewardVideo;
         popup.SilverRewardButton = Obj("SilverRewardButton", popup.RewardMenu);
-        popup.SilverRewardButton.AddComponent<UIButton>();
+        popup.SilverRewardButton.AddComponent<UIButton>().onClick = popup.ShowSilverRewardVideo;
     }
 
     static void Exchange(string name, bool isGold)
@@ -318,6 +323,11 @@ public static class Scenes
         player.FinisObj = finish.transform;
         player.Anim = Obj("PlayerAnim", player.gameObject);
         player.Anim.AddComponent<Animation>();
+        ScrollCarEnv reflections = Obj<ScrollCarEnv>("CarBody", player.gameObject);
+        reflections.CarBody = reflections.gameObject.AddComponent<Renderer>();
+        reflections.isMove = true;
+        reflections.speed = 1;
+        Obj<UVAnimation>("Flame", player.gameObject).mat = new Material { name = "Flame" };
 
         FF_DragAIController enemy = Obj<FF_DragAIController>("Enemy", tag: "Enemy");
         enemy.transform.position = new Vector3(4, 0, 0);
@@ -352,6 +362,7 @@ public static class Scenes
         shake.anims = new[] { "CamShift" };
         Obj<GasPedal>("GasPedal");
         FF_CarAudio engine = Obj<FF_CarAudio>("CarAudio");
+        engine.EngineSource = engine.gameObject.AddComponent<AudioSource>();
         engine.GasFill = meter.GasFill;
 
         CarActivator players = Obj<CarActivator>("PlayerCars");
@@ -362,6 +373,14 @@ public static class Scenes
         CarActivator enemies = Obj<CarActivator>("EnemyCars");
         enemies.isAI = true;
         enemies.Cars = Many("EnemyCar", CarCount, enemies.gameObject);
+        foreach (GameObject car in enemies.Cars.Concat(players.CopCars))
+        {
+            GetCustomizationData paint = car.AddComponent<GetCustomizationData>();
+            paint.isCop = players.CopCars.Contains(car);
+            paint.CarsColours = new[] { Color.red, Color.blue, Color.white };
+            paint.Vinyls = Enumerable.Range(0, 3).Select(v => new Texture { name = car.name + "Vinyl" + v }).ToArray();
+            paint.myMaterial = new Material { name = car.name };
+        }
 
         Summary summary = Obj<Summary>("Summary", null, false);
         player.SummaryScreen = summary.gameObject;

@@ -38,6 +38,7 @@ public abstract class GameTest
 
     protected static void Click(string name)
     {
+        Assert.True(Shown(name), name + " is not shown");
         Obj(name).SendMessage("OnClick");
         EngineHost.Frame();
     }

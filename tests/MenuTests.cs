@@ -114,11 +114,13 @@ public class MenuTests : GameTest
         menu.recentmenuindex = MenuIndex.atQuickBoost;
         menu.OutOfCOinsPopUp.SetActive(true);
         Click("OutOfCoinsClose");
+        EngineHost.Run(0.1f);
         Assert.True(Shown("QuickBoostPopUp"));
         Assert.False(Shown("OutOfCOinsPopUp"));
-        Assert.Equal(MenuIndex.atQuickBoost, menu.currentmenuindex);
 
-        menu.PopUpBackReindexing();
+        menu.OutOfCOinsPopUp.SetActive(true);
+        menu.BackButton();
+        Assert.False(Shown("OutOfCOinsPopUp"));
         Assert.Equal(MenuIndex.atQuickBoost, menu.currentmenuindex);
 
         menu.OutofSilverCoinPopUp.SetActive(true);
@@ -152,7 +154,7 @@ public class MenuTests : GameTest
         ReturningPlayer();
         Garage();
         Click("BossRace");
-        Assert.True(Obj("BossRaceMenu").activeSelf);
+        Assert.True(Shown("BossRaceMenu"));
         Assert.True(Shown("Menu_Cam"));
     }
 

@@ -129,10 +129,9 @@ public class RewardTests : GameTest
     [Fact]
     public void W3_FreeRewardFromTheQuickBoostReturnsToTheRaceMenu()
     {
-        ReturningPlayer();
-        MenuManager menu = Garage();
-        menu.currentmenuindex = MenuIndex.atNoCoins_frm_Quickboost;
-        menu.QuickBoostPopUp.SetActive(true);
+        MenuManager menu = RaceMenu();
+        Click("QuickBoost");
+        Click("QuickBoost3Races");
         Click("QuickBoostFreeReward");
         Assert.Equal(MenuIndex.atRwrd_from_QuickBoost, menu.currentmenuindex);
         Only<VideoAddReviewPopUp>().GoBack();

@@ -19,6 +19,13 @@ public class UISprite : MonoBehaviour
 public class UIButton : MonoBehaviour
 {
     public bool isEnabled = true;
+    /// <summary>The event the scene gives the button.</summary>
+    public System.Action onClick;
+
+    void OnClick()
+    {
+        if (isEnabled && onClick != null) onClick();
+    }
 }
 
 /// <summary>Types its label's text out; the game only switches it on.</summary>

@@ -11,27 +11,27 @@ public class FF_DragCarController : MonoBehaviour
     public bool isHandbrake;
     public float BrakePower;
     public int MaxSpeed = 130;
-    public float currentSpeed;
+    float currentSpeed;
     public float RMP_Multiplier;
     public int[] GearSpeed;
     public int currentgear;
-    public bool changingGear;
+    bool changingGear;
     public GameObject Anim;
 
     [Space(10)]
     [Header("Car Speed Multiplier")]
-    public float Early_multiplier = 1.5f;
-    public float Perfect_multiplier = 8;
-    public float late_multiplier = 0.5f;
+    float Early_multiplier = 1.5f;
+    float Perfect_multiplier = 8;
+    float late_multiplier = 0.5f;
     public int MeterUp = 30;
 
     [Header("Fill Calculation")]
     [Space(10)]
     public Transform FinisObj;
-    public float distance;
+    float distance;
     float totalDistance;
     bool DistanceCheck;
-    public float distancePercentage;
+    float distancePercentage;
     public UISprite PosFill;
     public MeterScript myMeter;
     public FF_DragAIController Enemy;
@@ -124,7 +124,7 @@ public class FF_DragCarController : MonoBehaviour
         RMP_Multiplier = late_multiplier;
     }
 
-    public IEnumerator ChangingGear()
+    IEnumerator ChangingGear()
     {
         changingGear = true;
         if (currentgear > 1)
@@ -150,7 +150,7 @@ public class FF_DragCarController : MonoBehaviour
         SummaryScreen.SetActive(true);
     }
 
-    public void StopCar()
+    void StopCar()
     {
         isHandbrake = true;
         Anim.GetComponent<Animation>()["CarBrake"].speed = 0.25f;

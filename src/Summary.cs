@@ -213,9 +213,13 @@ public class Summary : MonoBehaviour
         if (MissionManager.RaceType == "FirstRun")
         {
             if (MissionManager.isRaceWon)
+            {
                 PlayerPrefs.SetInt("isFirstRun", 0);
+            }
             else
+            {
                 PlayerPrefs.SetInt("isFirstRunFailed", 1);
+            }
         }
         PlayerPrefs.SetInt("GameCount", PlayerPrefs.GetInt("GameCount") + 1);
         MissionManager.isRacemenu = true;

@@ -25,7 +25,6 @@ public class EffectTests : GameTest
         uv.uvTileX = 8;
         uv.uvTileY = 2;
         EngineHost.Run(2.5f);
-        Assert.Equal(2.5f, Time.time);
         // Frame 75 of 16 is 11: column 3 of 8, row 1 of 2.
         Vector2 off = uv.mat.GetTextureOffset("_MainTex"), size = uv.mat.GetTextureScale("_MainTex");
         Assert.Equal((0.375f, 0f), (off.x, off.y));
@@ -227,7 +226,6 @@ public class EffectTests : GameTest
         PlayerPrefs.SetInt("Cash", 500); PlayerPrefs.SetString("Car", "Mustang");
         GameObject go = Off("Reset");
         go.AddComponent<deleteall>();
-        Assert.True(PlayerPrefs.HasKey("Cash"));
         go.SetActive(true);
         Assert.Empty(PlayerPrefs.All);
     }

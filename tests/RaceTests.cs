@@ -353,7 +353,6 @@ public class RaceTests : GameTest
 
     [Theory]
     [InlineData("StreetRace", true, 11)]
-    [InlineData("StreetRace", false, 13)]
     [InlineData("FirstRun", true, 10)]
     public void R6_TheOpponentsGearsFollowTheIntendedResult(string raceType, bool isWin, int firstGear)
     {

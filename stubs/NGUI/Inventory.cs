@@ -46,16 +46,13 @@ public class InvGameItem
 
     public Quality quality = Quality.Common;
     public int itemLevel = 1;
-    readonly int mBaseItemID;
     readonly InvBaseItem mBaseItem;
 
     public InvGameItem(int id, InvBaseItem bi)
     {
-        mBaseItemID = id;
         mBaseItem = bi;
     }
 
-    public int baseItemID { get { return mBaseItemID; } }
     public InvBaseItem baseItem { get { return mBaseItem; } }
 }
 

@@ -15,13 +15,13 @@ public class UISprite : MonoBehaviour
     public Color color = Color.white;
 }
 
-/// <summary>A button; a disabled button takes no clicks.</summary>
+/// <summary>A button; isEnabled is only a flag here (the start refuses a tap on a disabled button).</summary>
 public class UIButton : MonoBehaviour
 {
     public bool isEnabled = true;
 }
 
-/// <summary>Types its label's text out; the game only switches it on.</summary>
+/// <summary>Does nothing here; the game only switches it on.</summary>
 public class TypewriterEffect : MonoBehaviour
 {
 }

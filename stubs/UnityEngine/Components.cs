@@ -10,19 +10,10 @@ namespace UnityEngine
         public GameObject gameObject => owner;
         public Transform transform => owner?.transform;
 
-        public override string name
-        {
-            get => owner == null ? "" : owner.name;
-            set
-            {
-                if (owner != null)
-                    owner.name = value;
-            }
-        }
+        public override string name => owner == null ? "" : owner.name;
 
         public T GetComponent<T>() => owner == null ? default(T) : owner.GetComponent<T>();
         public void SendMessage(string methodName) => owner.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
     }
 
     // The parent only groups objects for activation: local and world values are the same stored value.
@@ -105,16 +96,10 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine)
         {
             if (routine != null)
-                EngineHost.StopRoutines(this, routine, null);
+                EngineHost.StopRoutines(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-                EngineHost.StopRoutines(this, null, routine);
-        }
-
-        public void StopAllCoroutines() => EngineHost.StopRoutines(this, null, null);
+        internal void StopAllCoroutines() => EngineHost.StopRoutines(this, null);
     }
 
     public class Collider : Component
@@ -130,10 +115,6 @@ namespace UnityEngine
     {
         Material currentMaterial;
 
-        public Material material
-        {
-            get => currentMaterial ??= new Material();
-            set => currentMaterial = value;
-        }
+        public Material material => currentMaterial ??= new Material();
     }
 }

@@ -32,7 +32,6 @@ namespace UnityEngine
         internal readonly IEnumerator routine;
         internal int resumeFrame;
         internal double resumeTime;
-        internal Coroutine waitFor;
         internal bool done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -45,9 +44,9 @@ namespace UnityEngine
     // Drives the stand-in: scene loading, the frame loop, messages and coroutines.
     public static class EngineHost
     {
-        public static float FrameTime = 0.02f;
+        static float FrameTime = 0.02f;
         public static Action<string> BuildScene;
-        public static string[] Scenes = { "Garage", "Loader", "Miami_Drag" };
+        internal static string[] Scenes = { "Garage", "Loader", "Miami_Drag" };
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Object> pendingDestroys = new List<Object>();
@@ -57,7 +56,7 @@ namespace UnityEngine
 
         internal static bool Building { get; private set; }
 
-        public static int FrameCount { get; private set; }
+        static int FrameCount { get; set; }
         public static IEnumerable<GameObject> Objects => objects.ToArray();
         public static GameObject FindAny(string name) => objects.FirstOrDefault(go => go.name == name);
 
@@ -318,12 +317,12 @@ namespace UnityEngine
             return coroutine;
         }
 
-        // Null routine/handle means "any".
-        internal static void StopRoutines(MonoBehaviour owner, IEnumerator routine, Coroutine handle)
+        // Null routine means "any".
+        internal static void StopRoutines(MonoBehaviour owner, IEnumerator routine)
         {
             foreach (Coroutine c in routines.ToArray())
             {
-                if (c.owner == owner && (routine == null || c.routine == routine) && (handle == null || c == handle))
+                if (c.owner == owner && (routine == null || c.routine == routine))
                     Finish(c);
             }
         }
@@ -334,7 +333,7 @@ namespace UnityEngine
             foreach (Coroutine c in routines.ToArray())
             {
                 bool due = FrameCount >= c.resumeFrame && clock + 1e-5 >= c.resumeTime;
-                if (!c.done && due && (c.waitFor == null || c.waitFor.done))
+                if (!c.done && due)
                     Advance(c);
             }
         }
@@ -358,11 +357,10 @@ namespace UnityEngine
                 Finish(c);
                 return;
             }
-            // WaitForSeconds waits for the clock; anything else (null, another coroutine) for the next frame.
+            // WaitForSeconds waits for the clock; anything else for the next frame.
             object yielded = c.routine.Current;
             c.resumeFrame = FrameCount + 1;
             c.resumeTime = yielded is WaitForSeconds wait ? clock + wait.seconds : 0;
-            c.waitFor = yielded as Coroutine;
         }
 
         static void Finish(Coroutine c)

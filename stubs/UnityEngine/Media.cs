@@ -10,14 +10,13 @@ namespace UnityEngine
         public float time { get; set; }
         public float normalizedTime { get; set; }
         public int layer { get; set; }
-        public bool enabled { get; set; }
+        internal bool enabled { get; set; }
     }
 
     // Only keeps track of which clip is playing; nothing is animated.
     public class Animation : Behaviour
     {
         readonly List<AnimationState> states = new List<AnimationState>();
-        AnimationState lastPlayed;
 
         // A state is created the first time its name is used.
         public AnimationState this[string name]
@@ -40,14 +39,7 @@ namespace UnityEngine
             AnimationState target = this[name];
             foreach (AnimationState state in states)
                 state.enabled = state == target;
-            lastPlayed = target;
             return true;
-        }
-
-        public bool Play()
-        {
-            AnimationState target = lastPlayed ?? (states.Count > 0 ? states[0] : null);
-            return target != null && Play(target.name);
         }
 
         public void CrossFade(string name) => Play(name);
@@ -57,8 +49,6 @@ namespace UnityEngine
             foreach (AnimationState state in states)
                 state.enabled = false;
         }
-
-        public void Stop(string name) => this[name].enabled = false;
     }
 
     public class AudioClip : Object

@@ -22,18 +22,12 @@ namespace UnityEngine
             if (obj != null)
                 EngineHost.QueueDestroy(obj);
         }
-
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
     {
         readonly List<Component> components = new List<Component>();
         bool active = true;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {

@@ -17,18 +17,12 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) => values[key] = value;
         public static void SetString(string key, string value) => values[key] = value;
 
-        public static int GetInt(string key) => GetInt(key, 0);
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static string GetString(string key) => GetString(key, "");
-
-        public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue) => values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-        public static string GetString(string key, string defaultValue) => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+        public static int GetInt(string key) => values.TryGetValue(key, out object v) && v is int i ? i : 0;
+        public static float GetFloat(string key) => values.TryGetValue(key, out object v) && v is float f ? f : 0f;
+        public static string GetString(string key) => values.TryGetValue(key, out object v) && v is string s ? s : "";
 
         public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteKey(string key) => values.Remove(key);
         public static void DeleteAll() => values.Clear();
-        public static void Save() { }
     }
 
     public static class Application
@@ -65,7 +59,7 @@ namespace UnityEngine
 
         public static void Log(object message) => Write("[log] ", message);
         public static void LogWarning(object message) => Write("[warning] ", message);
-        public static void LogError(object message) => Write("[error] ", message);
+        internal static void LogError(object message) => Write("[error] ", message);
 
         static void Write(string prefix, object message)
         {
@@ -76,7 +70,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         UpArrow,
         DownArrow
     }

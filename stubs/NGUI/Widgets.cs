@@ -15,11 +15,10 @@ public class UISprite : MonoBehaviour
     public Color color = Color.white;
 }
 
-/// <summary>A button; isEnabled is only a flag here (the start refuses a tap on a disabled button).</summary>
+/// <summary>A button; a tap runs the event the scene gives it, unless the button is disabled.</summary>
 public class UIButton : MonoBehaviour
 {
     public bool isEnabled = true;
-    /// <summary>The event the scene gives the button.</summary>
     public System.Action onClick;
 
     void OnClick()

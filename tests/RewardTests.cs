@@ -22,14 +22,14 @@ public class RewardTests : GameTest
         VideoAddReviewPopUp popup = Only<VideoAddReviewPopUp>();
         Assert.True(popup.GoldRewardButton.GetComponent<UIButton>().isEnabled && popup.SilverRewardButton.GetComponent<UIButton>().isEnabled);
 
-        popup.ShowGoldRewardVideo();
+        Click("GoldRewardButton");
         Assert.Equal((2, 1), (PlayerPrefs.GetInt("Gold"), PlayerPrefs.GetInt("GameCount")));
         Assert.Equal(2, Only<GameData>().CurrentGoldCoins);
         Assert.True(Shown("RewardCollectedMenu") && popup.GoldIcon.activeSelf);
         Assert.Equal("2", Text("RewardCoins"));
 
         popup.RewardCollectedBack();
-        popup.ShowSilverRewardVideo();
+        Click("SilverRewardButton");
         Assert.Equal(500, PlayerPrefs.GetInt("Coins"));
         Assert.True(popup.SilverIcon.activeSelf && !popup.GoldIcon.activeSelf);
 
@@ -46,6 +46,8 @@ public class RewardTests : GameTest
         Assert.False(popup.GoldRewardButton.GetComponent<UIButton>().isEnabled);
         Assert.True(popup.SilverRewardButton.GetComponent<UIButton>().isEnabled);
         Assert.True(popup.GoldCollected.activeSelf && popup.GoldButtonBlocker.activeSelf && popup.VideoAvaileDes.activeSelf);
+        Click("GoldRewardButton");
+        Assert.Equal(0, PlayerPrefs.GetInt("Gold"));
 
         UnityEngine.Advertisements.Advertisement.RewardedVideoReady = false;
         PlayerPrefs.SetInt("GameCount", 5);

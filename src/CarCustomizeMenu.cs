@@ -299,6 +299,9 @@ public class CarCustomizeMenu : MonoBehaviour
 
             carsmanager.cars_specs[OnScreenCarID].VInylColorChange(OnScreenVinylColorID);
         }
+
+        if (carsmanager.cars_specs[OnScreenCarID].isVinylPurchased[OnscreenVinylID])
+            carsmanager.cars_specs[OnScreenCarID].ApplyVinylColour(OnscreenVinylID, OnScreenVinylColorID);
     }
 
     //---------------------------------------------------------------------------
@@ -381,8 +384,9 @@ public class CarCustomizeMenu : MonoBehaviour
                 // Change the Index of Current Vinyl.
                 carsmanager.cars_specs[OnScreenCarID].PurchaseVinyl(OnscreenVinylID);
 
-                // Deduce the coins and save the changes..
-                datamanager.decCoin(carsmanager.cars_specs[OnScreenCarID].VinylCost[OnscreenVinylID]);
+                // Deduce the gold coins and save the changes..
+                PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") - carsmanager.cars_specs[OnScreenCarID].VinylCost[OnscreenVinylID]);
+                datamanager.UserPrefRead();
 
                 PurchaseButton.SetActive(false);
                 GoldCoins.SetActive(false);

@@ -48,8 +48,8 @@ public class CarLocked : MonoBehaviour
 		SelectedIndex = PlayerPrefs.GetInt ("SelectedIndex");
 	
 		creditManager = GameObject.Find ("CreditManager").GetComponent<CreditManager> ();	
-		TotalCredits = PlayerPrefs.GetInt ("Money");
-		TotalFPoints = PlayerPrefs.GetInt ("FPoints");
+		TotalCredits = PlayerPrefs.GetInt ("Coins");
+		TotalFPoints = PlayerPrefs.GetInt ("Gold");
 		
 		// The car named HondaCivic is forced to "Unlocked" on every load, so it can never be
 		// bought or shown as locked.
@@ -90,10 +90,10 @@ public class CarLocked : MonoBehaviour
 	{
 		// Balances are reread from PlayerPrefs, not the cached Awake values, so spending on
 		// another car since then is counted.
-		TotalCredits = PlayerPrefs.GetInt ("Money");
-		TotalFPoints = PlayerPrefs.GetInt ("FPoints");
+		TotalCredits = PlayerPrefs.GetInt ("Coins");
+		TotalFPoints = PlayerPrefs.GetInt ("Gold");
 
-		// Normal cars cost Money; pro cars cost FPoints. Equal balance is enough: 500 Money buys a
+		// Normal cars cost Coins; pro cars cost Gold. Equal balance is enough: 500 Coins buys a
 		// 500 car, leaving 0.
 		if (isPro == false) 
 		{
@@ -101,7 +101,7 @@ public class CarLocked : MonoBehaviour
 			{
 				PlayerPrefs.SetString (CarName, "Unlocked");
 				int MoneyMinus = TotalCredits - CarPrice;
-				PlayerPrefs.SetInt ("Money", MoneyMinus);
+				PlayerPrefs.SetInt ("Coins", MoneyMinus);
 				locked = false;				
 				creditManager.UpdateCredits ();
 				show = false;
@@ -117,7 +117,7 @@ public class CarLocked : MonoBehaviour
 		{
 			PlayerPrefs.SetString (CarName, "Unlocked");
 			int MoneyMinus = TotalFPoints - CarPrice;
-			PlayerPrefs.SetInt ("FPoints", MoneyMinus);
+			PlayerPrefs.SetInt ("Gold", MoneyMinus);
 			locked = false;				
 			creditManager.UpdateCredits ();
 			show = false;

@@ -90,9 +90,12 @@ public class CriminalDetails : MonoBehaviour
         isBusted = true;
         isAvailable = false;
         BustedDate = DateTime.Now;
-        // Reads the bust time back from PlayerPrefs, overwriting the DateTime.Now set just above;
-        // Convert.ToInt64 throws on an empty string, which RefreshCriminal and UnbustCriminal
-        // store.
+        // Reads the bust time back from PlayerPrefs; an empty one, which RefreshCriminal and
+        // UnbustCriminal store, is first saved as the DateTime.Now set just above.
+        if (PlayerPrefs.GetString(myID + "_CriminalBustedTime") == string.Empty)
+        {
+            PlayerPrefs.SetString(myID + "_CriminalBustedTime", BustedDate.ToBinary().ToString());
+        }
         long busted = Convert.ToInt64(PlayerPrefs.GetString(myID + "_CriminalBustedTime"));
         BustedDate = DateTime.FromBinary(busted);
 

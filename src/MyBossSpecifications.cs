@@ -239,7 +239,7 @@ public class MyBossSpecifications : MonoBehaviour
 	
 	/// <summary>
 	/// Returns 0 to 3, where a higher number means a harder race. A player score at or above the
-	/// rival car's level gives 0, and isUpgradeReq keeps its previous value.
+	/// rival car's level gives 0 and needs no upgrade.
 	/// </summary>
 	public int DifficulityLevelCalculation()
 	{
@@ -253,6 +253,7 @@ public class MyBossSpecifications : MonoBehaviour
 		if(PlayerCurrentCarScore>=OponentRidelvl[CurrentOponent])
 		{
 			index = 0;
+			isUpgradeReq = false;
 		}
 		else
 		{

@@ -76,8 +76,8 @@ public class CarTests : GameTest
     public void C3_DealerSlotBuysWithJustEnoughAndSelects()
     {
         ReturningPlayer();
-        PlayerPrefs.SetInt("Money", 4999);
         Garage();
+        for (int i = 0; i < 9; i++) Only<AddManager>().ShowUnityRewrdedVideo(false);
         Obj("PurchaseCarMenu").SetActive(true);
         CarLocked slot = Get<CarLocked>("Mustang");
         Assert.True(slot.locked && slot.BuyButton.activeSelf);
@@ -86,13 +86,13 @@ public class CarTests : GameTest
 
         slot.Buy();
         Assert.True(slot.locked);
-        Assert.Equal(4999, PlayerPrefs.GetInt("Money"));
+        Assert.Equal(4500, PlayerPrefs.GetInt("Coins"));
 
-        PlayerPrefs.SetInt("Money", 5000);
+        Only<AddManager>().ShowUnityRewrdedVideo(false);
         slot.Buy();
         Assert.False(slot.locked || slot.BuyButton.activeSelf);
         Assert.True(slot.SelectButton.activeSelf);
-        Assert.Equal((0, "Unlocked"), (PlayerPrefs.GetInt("Money"), PlayerPrefs.GetString("Mustang")));
+        Assert.Equal((0, "Unlocked"), (PlayerPrefs.GetInt("Coins"), PlayerPrefs.GetString("Mustang")));
 
         slot.SelectCar();
         Assert.Equal(1, PlayerPrefs.GetInt("SelectedIndex"));
@@ -101,17 +101,17 @@ public class CarTests : GameTest
     }
 
     [Fact]
-    public void C3_ProCarsCostFPointsAndPaintIsRestoredWhenShown()
+    public void C3_ProCarsCostGoldAndPaintIsRestoredWhenShown()
     {
         ReturningPlayer();
-        PlayerPrefs.SetInt("FPoints", 5000);
-        PlayerPrefs.SetInt("Money", 9000);
+        PlayerPrefs.SetInt("Gold", 5000);
+        PlayerPrefs.SetInt("Coins", 9000);
         Garage();
         Obj("PurchaseCarMenu").SetActive(true);
         CarLocked slot = Get<CarLocked>("Mustang");
         slot.isPro = true;
         slot.Buy();
-        Assert.Equal((0, 9000), (PlayerPrefs.GetInt("FPoints"), PlayerPrefs.GetInt("Money")));
+        Assert.Equal((0, 9000), (PlayerPrefs.GetInt("Gold"), PlayerPrefs.GetInt("Coins")));
 
         slot.ChangeColor(1);
         slot.Body.SetColor("_DiffuseColor", Color.white);
@@ -131,6 +131,7 @@ public class CarTests : GameTest
     {
         ReturningPlayer();
         PlayerPrefs.SetInt("Coins", 600);
+        PlayerPrefs.SetInt("Gold", 50);
         Garage();
         Click("Cutomize");
         EngineHost.Run(0.1f);
@@ -170,6 +171,8 @@ public class CarTests : GameTest
         for (int i = 0; i < 3; i++) menu.PrevVinyl();
         Assert.Equal(9, menu.OnscreenVinylID);
         Assert.True(menu.GoldCoins.activeSelf);
+        menu.PurchaseVinyl();
+        Assert.Equal((5, 100), (PlayerPrefs.GetInt("Gold"), PlayerPrefs.GetInt("Coins")));
     }
 
     [Fact]
@@ -183,10 +186,12 @@ public class CarTests : GameTest
         menu.Prev_CarColor();
         Assert.Equal((1, Color.blue), (menu.OnScreenCarColorID, paint.color));
 
+        menu.NextVinyl();
+        menu.PurchaseVinyl();
         menu.OnScreenVinylColorID = 5;
         paint.SetColor("_DecalColor", menu.VinylColor[4]);
         menu.Prev_VinylColor();
-        Assert.Equal((3, 1), (menu.OnScreenVinylColorID, menu.OnScreenCarColorID));
+        Assert.Equal((3, 1, 3), (menu.OnScreenVinylColorID, menu.OnScreenCarColorID, PlayerPrefs.GetInt("CarCar1_Vinyl_1_ColourID")));
         Assert.Equal(menu.VinylColor[3], paint.GetColor("_DecalColor"));
         menu.Next_VinylColor();
         Assert.Equal(4, PlayerPrefs.GetInt("Car+Car1_VinylColorID"));

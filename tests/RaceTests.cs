@@ -83,6 +83,9 @@ public class RaceTests : GameTest
         Assert.False(Shown("UpgradeReqPopUp"));
         boss.PlayBossRace();
         Assert.Equal(("BossRace", false, 1), (MissionManager.RaceType, MissionManager.isWin, MissionManager.CurrentOponent));
+        Only<CarsManager>().UpdateCar(1);
+        boss.PlayBossRace();
+        Assert.True(MissionManager.isWin);
 
         boss = BossMenu(carId: 5);
         boss.PlayBossRace();
@@ -239,6 +242,9 @@ public class RaceTests : GameTest
 
         criminals[1].UnbustCriminal();
         Assert.Equal((0, 0, ""), (PlayerPrefs.GetInt("2_CriminalAvailable"), PlayerPrefs.GetInt("2_isCriminalTimer"), PlayerPrefs.GetString("2_CriminalAvailableTime")));
+        criminals[0].UnbustCriminal();
+        criminals = Criminals();
+        Assert.True(criminals[0].MyDataSetter.Busted.activeSelf && criminals[2].MyDataSetter.Locked.activeSelf);
     }
 
     [Fact]

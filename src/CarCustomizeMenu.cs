@@ -387,6 +387,7 @@ public class CarCustomizeMenu : MonoBehaviour
                 // Deduce the gold coins and save the changes..
                 PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") - carsmanager.cars_specs[OnScreenCarID].VinylCost[OnscreenVinylID]);
                 datamanager.UserPrefRead();
+                menumanager.TopBar.GetComponent<TopBarBeahviour>().ReadUserData();
 
                 PurchaseButton.SetActive(false);
                 GoldCoins.SetActive(false);

@@ -173,6 +173,7 @@ public class CarTests : GameTest
         Assert.True(menu.GoldCoins.activeSelf);
         menu.PurchaseVinyl();
         Assert.Equal((5, 100), (PlayerPrefs.GetInt("Gold"), PlayerPrefs.GetInt("Coins")));
+        Assert.Equal("5", Text("GoldCoins"));
     }
 
     [Fact]

@@ -9,12 +9,12 @@ public class EffectTests : GameTest
     static GameObject Off(string name) { var go = new GameObject(name); go.SetActive(false); return go; }
 
     [Fact]
-    public void E1_RotateTransformTurnsAtSpeed()
+    public void E1_RotateTransformTurnsTheGarageCars()
     {
-        var r = new GameObject("Turntable").AddComponent<RotateTransform>();
-        r.Speed = new Vector3(0, 20, 0);
-        EngineHost.Run(1);
-        Assert.Equal(20f, r.transform.localRotation.eulerAngles.y, 2);
+        Garage();
+        EngineHost.Run(0.98f);
+        Assert.Equal(20f, Obj("Turntable").transform.localRotation.eulerAngles.y, 2);
+        Assert.Same(Obj("Turntable").transform, Obj("Car0").transform.parent);
     }
 
     [Fact]
@@ -34,11 +34,10 @@ public class EffectTests : GameTest
     [Fact]
     public void E3_ScrollCarEnvSwapsTexturesAndScrolls()
     {
-        var env = new GameObject("Env").AddComponent<ScrollCarEnv>();
-        env.CarBody = new GameObject("Body").AddComponent<Renderer>();
-        env.Miami_Cube = new Cubemap(); env.Miami_Blur = new Cubemap();
-        env.SideTex = new Texture(); env.TopTex = new Texture(); env.speed = 2;
+        EngineHost.LoadScene("Miami_Drag");
+        var env = Get<ScrollCarEnv>("CarBody");
         Material m = env.CarBody.material;
+        env.isMove = false;
         EngineHost.Frame();
         Assert.Same(env.Miami_Cube, m.GetTexture("_Cube"));
         Assert.False(m.HasProperty("_EnvTimer"));
@@ -47,10 +46,10 @@ public class EffectTests : GameTest
         Assert.Same(env.Miami_Blur, m.GetTexture("_Cube"));
         Assert.Same(env.SideTex, m.GetTexture("_EnvSide"));
         Assert.Same(env.TopTex, m.GetTexture("_EnvTop"));
-        Assert.Equal(2f, m.GetFloat("_EnvTimer"), 3);
+        Assert.Equal(1f, m.GetFloat("_EnvTimer"), 3);
         env.flipDirection = true;
         EngineHost.Run(0.5f);
-        Assert.Equal(1f, m.GetFloat("_EnvTimer"), 3);
+        Assert.Equal(0.5f, m.GetFloat("_EnvTimer"), 3);
     }
 
     [Fact]
@@ -106,31 +105,24 @@ public class EffectTests : GameTest
     [Fact]
     public void E6_CarAudioPitchFollowsGasFill()
     {
-        var audio = new GameObject("CarAudio").AddComponent<FF_CarAudio>();
-        audio.EngineSource = audio.gameObject.AddComponent<AudioSource>();
-        audio.GasFill = new GameObject("GasFill").AddComponent<UISprite>();
-        audio.GasFill.fillAmount = 0.5f;
+        EngineHost.LoadScene("Miami_Drag");
         EngineHost.Frame();
-        Assert.Equal(0.825f, audio.EngineSource.pitch, 4);
+        Assert.Equal(0.4125f, Get<FF_CarAudio>("CarAudio").EngineSource.pitch, 4);
     }
 
     [Fact]
     public void E7_DelayScriptShowsTextThenShowMe()
     {
-        GameObject go = Off("Intro"), showMe = new GameObject("ShowMe");
-        var label = go.AddComponent<UILabel>(); label.enabled = false;
-        var typer = go.AddComponent<TypewriterEffect>(); typer.enabled = false;
-        var d = go.AddComponent<DelayScript>(); d.ShowMe = showMe; d.delay = 1;
-        go.SetActive(true);
-        Assert.False(showMe.activeSelf);
-        EngineHost.Run(0.98f);
-        Assert.False(label.enabled);
+        Garage();
+        var label = Get<UILabel>("FirstTimeText");
+        EngineHost.Run(0.96f);
+        Assert.False(label.enabled || Shown("ShowMe"));
         EngineHost.Frame();
-        Assert.True(label.enabled && typer.enabled);
+        Assert.True(label.enabled && Get<TypewriterEffect>("FirstTimeText").enabled);
         EngineHost.Run(1.98f);
-        Assert.False(showMe.activeSelf);
+        Assert.False(Shown("ShowMe"));
         EngineHost.Frame();
-        Assert.True(showMe.activeSelf);
+        Assert.True(Shown("ShowMe"));
     }
 
     [Fact]

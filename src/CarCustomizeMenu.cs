@@ -193,7 +193,7 @@ public class CarCustomizeMenu : MonoBehaviour
             OnScreenCarColorID++;
 
             if (carsmanager.cars_specs[OnScreenCarID].mymaterial.color == CarsColor[OnScreenCarColorID])
-                OnScreenCarColorID++;
+                OnScreenCarColorID = (OnScreenCarColorID + 1) % CarsColor.Length;
 
             carsmanager.cars_specs[OnScreenCarID].mymaterial.color = CarsColor[OnScreenCarColorID];
 
@@ -221,7 +221,7 @@ public class CarCustomizeMenu : MonoBehaviour
             OnScreenCarColorID--;
 
             if (carsmanager.cars_specs[OnScreenCarID].mymaterial.color == CarsColor[OnScreenCarColorID])
-                OnScreenCarColorID--;
+                OnScreenCarColorID = (OnScreenCarColorID + CarsColor.Length - 1) % CarsColor.Length;
 
             carsmanager.cars_specs[OnScreenCarID].mymaterial.color = CarsColor[OnScreenCarColorID];
 
@@ -253,7 +253,7 @@ public class CarCustomizeMenu : MonoBehaviour
             // If the set color is new color then changed it..
             // Else skip one.
             if (carsmanager.cars_specs[OnScreenCarID].mymaterial.GetColor("_DecalColor") == VinylColor[OnScreenVinylColorID])
-                OnScreenVinylColorID++;
+                OnScreenVinylColorID = (OnScreenVinylColorID + 1) % VinylColor.Length;
 
             carsmanager.cars_specs[OnScreenCarID].mymaterial.SetColor("_DecalColor", VinylColor[OnScreenVinylColorID]);
 
@@ -290,7 +290,7 @@ public class CarCustomizeMenu : MonoBehaviour
             OnScreenVinylColorID--;
 
             if (carsmanager.cars_specs[OnScreenCarID].mymaterial.GetColor("_DecalColor") == VinylColor[OnScreenVinylColorID])
-                OnScreenVinylColorID--;
+                OnScreenVinylColorID = (OnScreenVinylColorID + VinylColor.Length - 1) % VinylColor.Length;
 
             carsmanager.cars_specs[OnScreenCarID].mymaterial.SetColor("_DecalColor", VinylColor[OnScreenVinylColorID]);
 

@@ -107,6 +107,8 @@ public class CarLocked : MonoBehaviour
 				show = false;
 				BuyButton.SetActive (false);
 				SelectButton.SetActive (true);						
+				CustomizeButton.SetActive (true);
+				UpgradesButton.SetActive (true);
 			} 
 			else 
 			{
@@ -123,6 +125,8 @@ public class CarLocked : MonoBehaviour
 			show = false;
 			BuyButton.SetActive (false);
 			SelectButton.SetActive (true);	
+			CustomizeButton.SetActive (true);
+			UpgradesButton.SetActive (true);
 		}
 		else 
 		{
@@ -166,6 +170,7 @@ public class CarLocked : MonoBehaviour
 			else 
 			{
 				SelectLabel.text = "Select";
+				SelectButton.GetComponent<UIButton>().isEnabled = true;
 			}
 			//COLOR
 			if( PlayerPrefs.HasKey(CarName + "_Color") == true )

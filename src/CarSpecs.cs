@@ -519,6 +519,7 @@ public class CarSpecs : MonoBehaviour {
 		PlayerPrefs.SetInt("Car_"+CarName+"_CurrentVinylID",ID);
 		Debug.Log(ID);
 		 VinylID = ID;
+		PlayerPrefs.SetInt("Car+"+CarName+"_VinylID",ID);
 		RefreshData();
 		ReadData();
 	}

@@ -91,13 +91,19 @@ public class CarTests : GameTest
         Only<AddManager>().ShowUnityRewrdedVideo(false);
         slot.Buy();
         Assert.False(slot.locked || slot.BuyButton.activeSelf);
-        Assert.True(slot.SelectButton.activeSelf);
+        Assert.True(slot.SelectButton.activeSelf && slot.CustomizeButton.activeSelf && slot.UpgradesButton.activeSelf);
         Assert.Equal((0, "Unlocked"), (PlayerPrefs.GetInt("Coins"), PlayerPrefs.GetString("Mustang")));
 
         slot.SelectCar();
         Assert.Equal(1, PlayerPrefs.GetInt("SelectedIndex"));
         Assert.Equal("Selected", slot.SelectLabel.text);
         Assert.False(slot.SelectButton.GetComponent<UIButton>().isEnabled);
+
+        Get<CarLocked>("HondaCivic").SelectCar();
+        Obj("PurchaseCarMenu").SetActive(false);
+        Obj("PurchaseCarMenu").SetActive(true);
+        Assert.Equal("Select", slot.SelectLabel.text);
+        Assert.True(slot.SelectButton.GetComponent<UIButton>().isEnabled);
     }
 
     [Fact]
@@ -186,16 +192,26 @@ public class CarTests : GameTest
         Assert.Equal((2, Color.white), (menu.OnScreenCarColorID, paint.color));
         menu.Prev_CarColor();
         Assert.Equal((1, Color.blue), (menu.OnScreenCarColorID, paint.color));
+        paint.color = Color.red;
+        menu.Prev_CarColor();
+        Assert.Equal((3, Color.black), (menu.OnScreenCarColorID, paint.color));
+        menu.OnScreenCarColorID = 2;
+        menu.Next_CarColor();
+        Assert.Equal((0, Color.red), (menu.OnScreenCarColorID, paint.color));
 
         menu.NextVinyl();
         menu.PurchaseVinyl();
         menu.OnScreenVinylColorID = 5;
         paint.SetColor("_DecalColor", menu.VinylColor[4]);
         menu.Prev_VinylColor();
-        Assert.Equal((3, 1, 3), (menu.OnScreenVinylColorID, menu.OnScreenCarColorID, PlayerPrefs.GetInt("CarCar1_Vinyl_1_ColourID")));
+        Assert.Equal((3, 0, 3), (menu.OnScreenVinylColorID, menu.OnScreenCarColorID, PlayerPrefs.GetInt("CarCar1_Vinyl_1_ColourID")));
         Assert.Equal(menu.VinylColor[3], paint.GetColor("_DecalColor"));
         menu.Next_VinylColor();
         Assert.Equal(4, PlayerPrefs.GetInt("Car+Car1_VinylColorID"));
+        menu.OnScreenVinylColorID = 10;
+        paint.SetColor("_DecalColor", menu.VinylColor[11]);
+        menu.Next_VinylColor();
+        Assert.Equal(0, menu.OnScreenVinylColorID);
     }
 
     [Fact]

@@ -285,9 +285,9 @@ public class MenuManager : MonoBehaviour
                 currentmenuindex = MenuIndex.atRaceMenu;
                 break;
             case MenuIndex.atBoostActivated:
-                MenuRace.SetActive(false);
-                PowerAlreadyActivatedPopUp.SetActive(true);
-                currentmenuindex = MenuIndex.atBoostActivated;
+                MenuRace.SetActive(true);
+                PowerAlreadyActivatedPopUp.SetActive(false);
+                currentmenuindex = MenuIndex.atRaceMenu;
                 break;
             case MenuIndex.atNoCoins_frm_Quickboost:
                 PopUpBackReindexing();

@@ -62,7 +62,7 @@ public class MenuTests : GameTest
     [InlineData(MenuIndex.atCarUpgradeMenu, "MainMenu", MenuIndex.atRaceMenu)]
     [InlineData(MenuIndex.atCustomizeMenu, "MainMenu", MenuIndex.atRaceMenu)]
     [InlineData(MenuIndex.atQuickBoost, "RaceMenu", MenuIndex.atRaceMenu)]
-    [InlineData(MenuIndex.atBoostActivated, "PowerAlreadyActivatedPopUp", MenuIndex.atBoostActivated)]
+    [InlineData(MenuIndex.atBoostActivated, "RaceMenu", MenuIndex.atRaceMenu)]
     [InlineData(MenuIndex.atStreetRaceMenu, "RaceMenu", MenuIndex.atRaceMenu)]
     [InlineData(MenuIndex.atGrg_frm_Cust, "CarCustomizeMenu", MenuIndex.atCustomizeMenu)]
     [InlineData(MenuIndex.atCust_frm_Grg, "GarageMenu", MenuIndex.atGarageMenu)]

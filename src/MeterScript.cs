@@ -82,7 +82,7 @@ public class MeterScript : MonoBehaviour {
 					if(GasFill.fillAmount > 0.705f && GasFill.fillAmount < 0.74f && padelShift == true){
 						
 						isTriggered = true;
-						StartCoroutine(Triggered());
+						StartCoroutine("Triggered");
 						
 					}
 					
@@ -126,6 +126,7 @@ public class MeterScript : MonoBehaviour {
 				Top_Glow.color = FillColors[2];
 			} else {
 				Top_Glow.gameObject.SetActive(false);
+				GasFill.color = Color.white;
 			}	
 			
 		} else if (launched == true) {
@@ -137,7 +138,7 @@ public class MeterScript : MonoBehaviour {
 					if(GasFill.fillAmount > 0.738f && GasFill.fillAmount < 0.78f && RaceEnded == false){
 						
 						isTriggered = true;
-						StartCoroutine(Triggered());
+						StartCoroutine("Triggered");
 						
 					}
 					
@@ -188,7 +189,7 @@ public class MeterScript : MonoBehaviour {
 		currentGear = 1;
 		Launch_Zone.SetActive(false);
 		End_Zone.SetActive(true);
-		StopCoroutine(Triggered());		
+		StopCoroutine("Triggered");		
 		isTriggered = false;
 		isAccel = false;
 		launched = true;
@@ -358,7 +359,7 @@ public class MeterScript : MonoBehaviour {
 	}
 	
 	public void RaceEnd(){
-		StopCoroutine(Triggered());
+		StopCoroutine("Triggered");
 	}
 	
 }

@@ -68,11 +68,11 @@ public class Summary : MonoBehaviour
                 MissionManager.isBestTime = false;
 
                 int tempGold = PlayerPrefs.GetInt("Gold");
-                // Gold is a field that keeps its value across enables, and the whole running total
-                // is added to the saved Gold. With Gold 0 and GoldReward 2: best time makes Gold 5
-                // and saves +5, then gold reward makes Gold 8 and saves +8.
+                // Gold is a field that keeps the running total; only each step's gold is saved.
+                // With Gold 0 and GoldReward 2: best time makes Gold 5 and saves +5, then gold
+                // reward makes Gold 8 and saves +3.
                 Gold = Gold + 3 + MissionManager.GoldReward;
-                PlayerPrefs.SetInt("Gold", tempGold + Gold);
+                PlayerPrefs.SetInt("Gold", tempGold + 3 + MissionManager.GoldReward);
                 GoldAppear = true;
                 StartCoroutine(DelayEnable(3.5f, GoldCollectedObject));
 
@@ -82,7 +82,7 @@ public class Summary : MonoBehaviour
             {
                 int tempGold = PlayerPrefs.GetInt("Gold");
                 Gold = Gold + 1 + MissionManager.GoldReward;
-                PlayerPrefs.SetInt("Gold", tempGold + Gold);
+                PlayerPrefs.SetInt("Gold", tempGold + 1 + MissionManager.GoldReward);
                 // GoldAppear stops the gold pop-up being scheduled twice when best time and gold
                 // reward both apply. It is reset right after.
                 if (!GoldAppear)
@@ -160,8 +160,11 @@ public class Summary : MonoBehaviour
         int coins = PlayerPrefs.GetInt("Coins");
         PlayerPrefs.SetInt("Coins", coins + MissionManager.OverallScore);
         coins = PlayerPrefs.GetInt("Gold");
-        // GoldReward is added to saved Gold again here, on top of what OnEnable stored.
-        PlayerPrefs.SetInt("Gold", coins + MissionManager.GoldReward);
+        // GoldReward is saved here unless OnEnable already saved it with a best time or gold reward.
+        if (Gold == 0)
+        {
+            PlayerPrefs.SetInt("Gold", coins + MissionManager.GoldReward);
+        }
         if (MissionManager.RaceType == "MostWanted" && MissionManager.isRaceWon)
         {
 

@@ -255,8 +255,12 @@ public class RaceTests : GameTest
         Assert.False(Obj("CopCar0").activeSelf);
         MeterScript meter = Only<MeterScript>();
         EngineHost.Run(1);
+        AnimationState start = Get<Animation>("PlayerAnim")["CarStart"];
+        start.length = 2;
+        start.time = 0.5f;
         Obj("GasPedal").SendMessage("OnPress", true);
         Assert.True(Get<Animation>("PlayerAnim").IsPlaying("CarStart"));
+        Assert.Equal(0.25f, start.normalizedTime);
         float[] bands = { 0.52f, 0.55f, 0.6f };
         foreach (Color band in Scenes.FillColors)
         {
@@ -272,20 +276,28 @@ public class RaceTests : GameTest
     }
 
     [Theory]
-    [InlineData(0, "Early", 1.5f, false)]
-    [InlineData(1, "Perfect", 8f, true)]
-    [InlineData(2, "Late", 0.5f, false)]
-    public void R4_TheLaunchIsRatedByTheBandTheRevsAreIn(int band, string rating, float pull, bool perfect)
+    [InlineData(80f, "Early", 1.5f, false)]
+    [InlineData(89f, "Perfect", 8f, true)]
+    [InlineData(120f, "Late", 0.5f, false)]
+    [InlineData(30f, null, 0.5f, false)]
+    public void R4_TheLaunchIsRatedByTheBandTheRevsAreIn(float revs, string rating, float pull, bool perfect)
     {
         MissionManager.isPerfectStart = true;
         MissionManager.perfectShifts = 3;
         RaceScene("StreetRace", true);
         Assert.False(MissionManager.isPerfectStart);
         Assert.Equal(0, MissionManager.perfectShifts);
-        Only<MeterScript>().GasFill.color = Scenes.FillColors[band];
-        EngineHost.Run(3.1f);
+        MeterScript meter = Only<MeterScript>();
+        meter.RPMNeedleRotation = 120;
+        EngineHost.Frame();
+        while (!meter.launched)
+        {
+            meter.RPMNeedleRotation = revs;
+            EngineHost.Frame();
+        }
         FF_DragCarController player = Only<FF_DragCarController>();
-        Assert.True(Shown(rating) && player.move);
+        Assert.True(player.move);
+        foreach (string shown in new[] { "Early", "Perfect", "Late" }) Assert.Equal(shown == rating, Shown(shown));
         Assert.Equal((1, pull, perfect), (player.currentgear, player.RMP_Multiplier, MissionManager.isPerfectStart));
     }
 
@@ -441,6 +453,17 @@ public class RaceTests : GameTest
         MissionManager.isWin = true;
         Get<Summary>("Summary").RetryMission();
         Assert.True(MissionManager.isWin);
+    }
+
+    [Fact]
+    public void R7_BestTimeAndGoldRewardSaveEachStepsGoldOnce()
+    {
+        PlayerPrefs.SetInt("Gold", 10);
+        RaceScene("StreetRace", true);
+        MissionManager.isRaceWon = MissionManager.isBestTime = MissionManager.isGoldReward = true;
+        MissionManager.GoldReward = 2;
+        Obj("Summary").SetActive(true);
+        Assert.Equal(18, PlayerPrefs.GetInt("Gold"));
     }
 
     static void Continue(string raceType, bool won, int enemy = 1)

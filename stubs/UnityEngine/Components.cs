@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): a plain replacement so the game scripts build and run here; not the engine.
 using System.Collections;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -92,6 +93,18 @@ namespace UnityEngine
         internal bool started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartRoutine(this, routine);
+
+        // Started by name, so that StopCoroutine(name) stops every one of them.
+        public Coroutine StartCoroutine(string methodName)
+        {
+            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Coroutine coroutine = StartCoroutine((IEnumerator)method.Invoke(this, null));
+            if (coroutine != null)
+                coroutine.name = methodName;
+            return coroutine;
+        }
+
+        public void StopCoroutine(string methodName) => EngineHost.StopNamedRoutines(this, methodName);
 
         public void StopCoroutine(IEnumerator routine)
         {

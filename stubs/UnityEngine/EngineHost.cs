@@ -30,6 +30,7 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;
+        internal string name;
         internal int resumeFrame;
         internal double resumeTime;
         internal bool done;
@@ -323,6 +324,15 @@ namespace UnityEngine
             foreach (Coroutine c in routines.ToArray())
             {
                 if (c.owner == owner && (routine == null || c.routine == routine))
+                    Finish(c);
+            }
+        }
+
+        internal static void StopNamedRoutines(MonoBehaviour owner, string name)
+        {
+            foreach (Coroutine c in routines.ToArray())
+            {
+                if (c.owner == owner && c.name == name)
                     Finish(c);
             }
         }

@@ -9,6 +9,8 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public float time { get; set; }
         public float normalizedTime { get; set; }
+        // The clip's length in seconds; there are no clips here, so a test sets it.
+        public float length { get; set; } = 1f;
         public int layer { get; set; }
         internal bool enabled { get; set; }
     }

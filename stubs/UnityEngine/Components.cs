@@ -104,15 +104,15 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopCoroutine(string methodName) => EngineHost.StopNamedRoutines(this, methodName);
+        public void StopCoroutine(string methodName) => EngineHost.StopRoutines(this, c => c.name == methodName);
 
         public void StopCoroutine(IEnumerator routine)
         {
             if (routine != null)
-                EngineHost.StopRoutines(this, routine);
+                EngineHost.StopRoutines(this, c => c.routine == routine);
         }
 
-        internal void StopAllCoroutines() => EngineHost.StopRoutines(this, null);
+        internal void StopAllCoroutines() => EngineHost.StopRoutines(this, c => true);
     }
 
     public class Collider : Component

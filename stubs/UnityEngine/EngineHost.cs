@@ -318,21 +318,11 @@ namespace UnityEngine
             return coroutine;
         }
 
-        // Null routine means "any".
-        internal static void StopRoutines(MonoBehaviour owner, IEnumerator routine)
+        internal static void StopRoutines(MonoBehaviour owner, Func<Coroutine, bool> match)
         {
             foreach (Coroutine c in routines.ToArray())
             {
-                if (c.owner == owner && (routine == null || c.routine == routine))
-                    Finish(c);
-            }
-        }
-
-        internal static void StopNamedRoutines(MonoBehaviour owner, string name)
-        {
-            foreach (Coroutine c in routines.ToArray())
-            {
-                if (c.owner == owner && c.name == name)
+                if (c.owner == owner && match(c))
                     Finish(c);
             }
         }

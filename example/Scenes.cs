@@ -280,8 +280,9 @@ public static class Scenes
         slot.Body = new Material { name = car + "Body" };
         slot.Colors = new[] { Color.red, Color.blue, Color.black };
         slot.SelectButton = Obj(car + "Select", slot.gameObject, false);
-        slot.SelectButton.AddComponent<UIButton>();
+        slot.SelectButton.AddComponent<UIButton>().onClick = slot.SelectCar;
         slot.BuyButton = Obj(car + "Buy", slot.gameObject, false);
+        slot.BuyButton.AddComponent<UIButton>().onClick = slot.Buy;
         slot.SelectLabel = Label(car + "SelectLabel", slot.SelectButton);
         slot.PriceLabel = Label(car + "Price", slot.BuyButton);
     }

@@ -4,7 +4,7 @@ using Xunit;
 public class CarTests : GameTest
 {
     [Fact]
-    public void C1_SelectedCarIsReadUpdatedAndCounted()
+    public void SelectedCarIsReadUpdatedAndCounted()
     {
         ReturningPlayer();
         Garage();
@@ -26,7 +26,7 @@ public class CarTests : GameTest
     }
 
     [Fact]
-    public void C2_CarSpecsSeedsItsStateThenReadsWhatWasSaved()
+    public void CarSpecsSeedsItsStateThenReadsWhatWasSaved()
     {
         ReturningPlayer();
         Garage();
@@ -48,7 +48,7 @@ public class CarTests : GameTest
     }
 
     [Fact]
-    public void C2_VinylsAreBoughtAppliedAndColoured()
+    public void VinylsAreBoughtAppliedAndColoured()
     {
         ReturningPlayer();
         Garage();
@@ -73,7 +73,7 @@ public class CarTests : GameTest
     }
 
     [Fact]
-    public void C3_DealerSlotBuysWithJustEnoughAndSelects()
+    public void DealerSlotBuysWithJustEnoughAndSelects()
     {
         ReturningPlayer();
         Garage();
@@ -107,7 +107,7 @@ public class CarTests : GameTest
     }
 
     [Fact]
-    public void C3_ProCarsCostGoldAndPaintIsRestoredWhenShown()
+    public void ProCarsCostGoldAndPaintIsRestoredWhenShown()
     {
         ReturningPlayer();
         PlayerPrefs.SetInt("Gold", 5000);
@@ -145,7 +145,7 @@ public class CarTests : GameTest
     }
 
     [Fact]
-    public void C4_CustomiseBuysAppliesAndOwnsVinyls()
+    public void CustomiseBuysAppliesAndOwnsVinyls()
     {
         CarCustomizeMenu menu = Customize();
         Assert.True(menu.OwnButton.activeSelf && Shown("VinylIcon0"));
@@ -183,7 +183,7 @@ public class CarTests : GameTest
     }
 
     [Fact]
-    public void C4_ColourStepsSkipTheColourAlreadyOnTheCar()
+    public void ColourStepsSkipTheColourAlreadyOnTheCar()
     {
         CarCustomizeMenu menu = Customize();
         Material paint = menu.carsmanager.cars_specs[0].mymaterial;
@@ -215,7 +215,7 @@ public class CarTests : GameTest
     }
 
     [Fact]
-    public void C4_CustomiseLeavesForTheGarageOrTheDealer()
+    public void CustomiseLeavesForTheGarageOrTheDealer()
     {
         CarCustomizeMenu menu = Customize();
         menu.NextVinyl();
@@ -234,7 +234,7 @@ public class CarTests : GameTest
     }
 
     [Fact]
-    public void C5_UpgradeTabShowsItsPanelAlone()
+    public void UpgradeTabShowsItsPanelAlone()
     {
         ReturningPlayer();
         Garage();
@@ -246,7 +246,7 @@ public class CarTests : GameTest
     }
 
     [Fact]
-    public void C6_NextCarShowsTheNextCarAloneAndWraps()
+    public void NextCarShowsTheNextCarAloneAndWraps()
     {
         ReturningPlayer();
         PlayerPrefs.SetInt("SelectedIndex", 12);

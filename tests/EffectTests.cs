@@ -9,7 +9,7 @@ public class EffectTests : GameTest
     static GameObject Off(string name) { var go = new GameObject(name); go.SetActive(false); return go; }
 
     [Fact]
-    public void E1_RotateTransformTurnsTheGarageCars()
+    public void RotateTransformTurnsTheGarageCars()
     {
         Garage();
         EngineHost.Run(0.98f);
@@ -18,7 +18,7 @@ public class EffectTests : GameTest
     }
 
     [Fact]
-    public void E2_UVAnimationShowsFrameOfClock()
+    public void UVAnimationShowsFrameOfClock()
     {
         var uv = new GameObject("Fire").AddComponent<UVAnimation>();
         uv.mat = new Material();
@@ -32,7 +32,7 @@ public class EffectTests : GameTest
     }
 
     [Fact]
-    public void E3_ScrollCarEnvSwapsTexturesAndScrolls()
+    public void ScrollCarEnvSwapsTexturesAndScrolls()
     {
         EngineHost.LoadScene("Miami_Drag");
         var env = Get<ScrollCarEnv>("CarBody");
@@ -53,7 +53,7 @@ public class EffectTests : GameTest
     }
 
     [Fact]
-    public void E4_GetCustomizationDataPaintsByVinyl()
+    public void GetCustomizationDataPaintsByVinyl()
     {
         var colours = new[] { Color.red, Color.blue, Color.green };
         var copColor = new Color(0.1f, 0.2f, 0.3f);
@@ -85,7 +85,7 @@ public class EffectTests : GameTest
     }
 
     [Fact]
-    public void E5_GearEffectPlaysForFourGearsOnly()
+    public void GearEffectPlaysForFourGearsOnly()
     {
         var anim = new GameObject("CamTarget").AddComponent<Animation>();
         var gear = new GameObject("GearButton").AddComponent<GearEffect>();
@@ -103,7 +103,7 @@ public class EffectTests : GameTest
     }
 
     [Fact]
-    public void E6_CarAudioPitchFollowsGasFill()
+    public void CarAudioPitchFollowsGasFill()
     {
         EngineHost.LoadScene("Miami_Drag");
         EngineHost.Frame();
@@ -111,7 +111,7 @@ public class EffectTests : GameTest
     }
 
     [Fact]
-    public void E7_DelayScriptShowsTextThenShowMe()
+    public void DelayScriptShowsTextThenShowMe()
     {
         Garage();
         var label = Get<UILabel>("FirstTimeText");
@@ -126,7 +126,7 @@ public class EffectTests : GameTest
     }
 
     [Fact]
-    public void E8_ZoomFollowsWheelAndClampsArrowKeys()
+    public void ZoomFollowsWheelAndClampsArrowKeys()
     {
         var t = new GameObject("Cam").AddComponent<Zoom>().transform;
         Input.SetAxis("Mouse ScrollWheel", 0.25f);
@@ -143,7 +143,7 @@ public class EffectTests : GameTest
     }
 
     [Fact]
-    public void E8_CopyRotationValueCopiesTargetOrDisables()
+    public void CopyRotationValueCopiesTargetOrDisables()
     {
         var target = new GameObject("Sun").transform;
         var copy = new GameObject("Flare").AddComponent<CopyRotationValue>();
@@ -167,7 +167,7 @@ public class EffectTests : GameTest
     }
 
     [Fact]
-    public void E9_EquipItemsEquipsAndRemovesItself()
+    public void EquipItemsEquipsAndRemovesItself()
     {
         var sword = new InvBaseItem { id = 5, slot = InvBaseItem.Slot.Weapon, minItemLevel = 3, maxItemLevel = 9 };
         Database(sword);
@@ -181,7 +181,7 @@ public class EffectTests : GameTest
     }
 
     [Fact]
-    public void E9_EquipRandomItemTapEquipsDatabaseItem()
+    public void EquipRandomItemTapEquipsDatabaseItem()
     {
         InvDatabase db = Database(
             new InvBaseItem { id = 1, slot = InvBaseItem.Slot.Weapon, minItemLevel = 2, maxItemLevel = 4 },
@@ -197,7 +197,7 @@ public class EffectTests : GameTest
     }
 
     [Fact]
-    public void E9_EquipmentSlotTapSwapsDraggedItem()
+    public void EquipmentSlotTapSwapsDraggedItem()
     {
         var sword = new InvBaseItem { id = 1, slot = InvBaseItem.Slot.Weapon };
         InvGameItem old = new InvGameItem(1, sword), held = new InvGameItem(1, sword);
@@ -213,7 +213,7 @@ public class EffectTests : GameTest
     }
 
     [Fact]
-    public void E10_DeleteAllClearsPlayerPrefs()
+    public void DeleteAllClearsPlayerPrefs()
     {
         PlayerPrefs.SetInt("Cash", 500); PlayerPrefs.SetString("Car", "Mustang");
         GameObject go = Off("Reset");

@@ -4,7 +4,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void M1_FirstRunShowsFirstTime()
+    public void FirstRunShowsFirstTime()
     {
         Garage();
         Assert.True(Shown("FirstRun") && Shown("FirstTime") && Shown("Menu_Cam"));
@@ -13,7 +13,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M1_LaterRunsShowTheAssistantUntilTheGarageThenTheMainMenu()
+    public void LaterRunsShowTheAssistantUntilTheGarageThenTheMainMenu()
     {
         PlayerPrefs.SetInt("isFirstRun", 0);
         Garage();
@@ -33,7 +33,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M1_AfterARaceTheRaceMenuOpensOnce()
+    public void AfterARaceTheRaceMenuOpensOnce()
     {
         ReturningPlayer();
         MissionManager.isRacemenu = true;
@@ -45,7 +45,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M3_AssistantGoesToTheGarage()
+    public void AssistantGoesToTheGarage()
     {
         PlayerPrefs.SetInt("isFirstRun", 0);
         MenuManager menu = Garage();
@@ -71,7 +71,7 @@ public class MenuTests : GameTest
     [InlineData(MenuIndex.atLocalStats, "MoreSubMenuButton", MenuIndex.atMainMenu)]
     [InlineData(MenuIndex.atUpg_frm_Race, "BossRaceMenu", MenuIndex.atBossRaceMenu)]
     [InlineData(MenuIndex.atBossRaceMenu, "RaceSubMenu", MenuIndex.atRaceMenu)]
-    public void M4_BackGoesToTheParentScreen(MenuIndex from, string parent, MenuIndex to)
+    public void BackGoesToTheParentScreen(MenuIndex from, string parent, MenuIndex to)
     {
         ReturningPlayer();
         MenuManager menu = Garage();
@@ -83,7 +83,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M4_BackOnTheMainMenuAsksToQuitAndTheRewardPopUpReturnsToTheScreenItCameFrom()
+    public void BackOnTheMainMenuAsksToQuitAndTheRewardPopUpReturnsToTheScreenItCameFrom()
     {
         ReturningPlayer();
         MenuManager menu = Garage();
@@ -101,7 +101,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M4_PopUpBackButtonsReturnToTheQuickBoost()
+    public void PopUpBackButtonsReturnToTheQuickBoost()
     {
         ReturningPlayer();
         MenuManager menu = Garage();
@@ -131,7 +131,7 @@ public class MenuTests : GameTest
     [InlineData("MyCar", "GarageMenu", MenuIndex.atGarageMenu, "Menu_Cam")]
     [InlineData("Upgrade", "CarUpgradeMenu", MenuIndex.atCarUpgradeMenu, "Menu_Cam")]
     [InlineData("PurchaseCar", "PurchaseCarMenu", MenuIndex.atPurchaseCarMenu, "Rig_Cam")]
-    public void M5_MainMenuButtonsSwapInTheirScreen(string button, string screen, MenuIndex index, string camera)
+    public void MainMenuButtonsSwapInTheirScreen(string button, string screen, MenuIndex index, string camera)
     {
         ReturningPlayer();
         MenuManager menu = Garage();
@@ -144,7 +144,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M5_BossRaceButtonOpensTheBossBattle()
+    public void BossRaceButtonOpensTheBossBattle()
     {
         ReturningPlayer();
         Garage();
@@ -154,7 +154,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M6_FirstTapFocusesAndSecondTapPlays()
+    public void FirstTapFocusesAndSecondTapPlays()
     {
         MenuManager menu = RaceMenu();
         Assert.True(Shown("StreetRaceFX") && Shown("Season1Ranking"));
@@ -175,7 +175,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M6_MostWantedOpensTheCriminalsAndBossRaceItsMenu()
+    public void MostWantedOpensTheCriminalsAndBossRaceItsMenu()
     {
         MenuManager menu = RaceMenu();
         Click("MostWanted");
@@ -191,7 +191,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M6_QuickBoostOffersABoostOrShowsTheRacesLeft()
+    public void QuickBoostOffersABoostOrShowsTheRacesLeft()
     {
         MenuManager menu = RaceMenu();
         Click("QuickBoost");
@@ -207,7 +207,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M7_TopBarShowsCarLevelCoinsAndGoldFromFiveGames()
+    public void TopBarShowsCarLevelCoinsAndGoldFromFiveGames()
     {
         ReturningPlayer();
         PlayerPrefs.SetInt("Coins", 750);
@@ -233,7 +233,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M8_SoundAndMusicSwitchesAndTheClickSound()
+    public void SoundAndMusicSwitchesAndTheClickSound()
     {
         ReturningPlayer();
         MenuManager menu = Garage();
@@ -259,7 +259,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M9_MoreMenuOptionsStatsLinksAndQuit()
+    public void MoreMenuOptionsStatsLinksAndQuit()
     {
         ReturningPlayer();
         PlayerPrefs.SetFloat("DistanceTravel", 1.5f);

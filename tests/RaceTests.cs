@@ -15,7 +15,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void M2_TutorialRaceWonEndsTheFirstRun()
+    public void TutorialRaceWonEndsTheFirstRun()
     {
         MenuManager menu = Garage();
         menu.PlayTutorialRace();
@@ -34,7 +34,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void M2_TutorialRaceLostMarksTheFirstRunFailed()
+    public void TutorialRaceLostMarksTheFirstRunFailed()
     {
         RaceScene("FirstRun", true);
         Assert.True(Race(0.62f, null) > 0);
@@ -54,7 +54,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R1_BossMenuShowsTheOpponentAndPlaysTheBossRace()
+    public void BossMenuShowsTheOpponentAndPlaysTheBossRace()
     {
         BossRaceSubMenuBehaviour boss = BossMenu();
         Assert.Equal(("Bill Tiger", "Street Cruiser", "20", "1000"), (Text("OponentName"), Text("RideName"), Text("RideLevel"), Text("RideScore")));
@@ -70,7 +70,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R1_ABetterRivalAsksForAnUpgradeAndAnotherSeasonForAnotherCar()
+    public void ABetterRivalAsksForAnUpgradeAndAnotherSeasonForAnotherCar()
     {
         PlayerPrefs.SetInt("Level_1_CurrentOponent", 1);
         BossRaceSubMenuBehaviour boss = BossMenu();
@@ -97,7 +97,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R1_RaceAnywayIsALossAndUpgradeCarOpensTheUpgrades()
+    public void RaceAnywayIsALossAndUpgradeCarOpensTheUpgrades()
     {
         BossRaceSubMenuBehaviour boss = BossMenu();
         boss.UpgradeCar();
@@ -117,7 +117,7 @@ public class RaceTests : GameTest
     [InlineData(90, 1, false)]
     [InlineData(80, 2, true)]
     [InlineData(50, 3, true)]
-    public void R1_DifficultyBandsByScoreShare(int playerScore, int band, bool upgrade)
+    public void DifficultyBandsByScoreShare(int playerScore, int band, bool upgrade)
     {
         ReturningPlayer();
         Garage();
@@ -129,7 +129,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R1_BeatenOpponentsAndFinishedLevelsAreKept()
+    public void BeatenOpponentsAndFinishedLevelsAreKept()
     {
         ReturningPlayer();
         Garage();
@@ -144,7 +144,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R2_StreetRankingAndMostWantedRacesGoToTheRaceScene()
+    public void StreetRankingAndMostWantedRacesGoToTheRaceScene()
     {
         ReturningPlayer();
         PlayerPrefs.SetInt("CurrentLevel", 2);
@@ -168,7 +168,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R2_StreetRacesAreWonSevenInTenAndPayByTheRivalsScore()
+    public void StreetRacesAreWonSevenInTenAndPayByTheRivalsScore()
     {
         ReturningPlayer();
         Garage();
@@ -200,7 +200,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R3_TheFirstCriminalIsOpenAndItsFightIsAMostWantedRace()
+    public void TheFirstCriminalIsOpenAndItsFightIsAMostWantedRace()
     {
         CriminalDetails[] criminals = Criminals();
         Assert.True(Shown("CriminalMenu") && criminals[0].MyDataSetter.Available.activeSelf);
@@ -212,7 +212,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R3_ABustedCriminalStartsTheNextOnesTimerWhichSurvivesARestart()
+    public void ABustedCriminalStartsTheNextOnesTimerWhichSurvivesARestart()
     {
         CriminalDetails[] criminals = AfterTheFirstBust();
         Assert.True(criminals[0].isBusted && criminals[0].MyDataSetter.Busted.activeSelf);
@@ -230,7 +230,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R3_AnExpiredTimerOpensTheCriminalAndUnbustLocksIt()
+    public void AnExpiredTimerOpensTheCriminalAndUnbustLocksIt()
     {
         AfterTheFirstBust();
         PlayerPrefs.SetString("1_CriminalBustedTime", DateTime.Now.AddHours(-4).ToBinary().ToString());
@@ -248,7 +248,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R4_CarsAreActivatedAndTheRevsShowTheLaunchBands()
+    public void CarsAreActivatedAndTheRevsShowTheLaunchBands()
     {
         RaceScene("StreetRace", true);
         Assert.True(Obj("PlayerCar13").activeSelf && Obj("EnemyCar4").activeSelf);
@@ -280,7 +280,7 @@ public class RaceTests : GameTest
     [InlineData(89f, "Perfect", 8f, true)]
     [InlineData(120f, "Late", 0.5f, false)]
     [InlineData(30f, null, 0.5f, false)]
-    public void R4_TheLaunchIsRatedByTheBandTheRevsAreIn(float revs, string rating, float pull, bool perfect)
+    public void TheLaunchIsRatedByTheBandTheRevsAreIn(float revs, string rating, float pull, bool perfect)
     {
         MissionManager.isPerfectStart = true;
         MissionManager.perfectShifts = 3;
@@ -302,7 +302,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R4_ALaunchWithoutRevsStillPullsAway()
+    public void ALaunchWithoutRevsStillPullsAway()
     {
         RaceScene("StreetRace", true);
         EngineHost.Run(4);
@@ -315,7 +315,7 @@ public class RaceTests : GameTest
     [InlineData(0, "Early", 0)]
     [InlineData(1, "Perfect", 1)]
     [InlineData(2, "Late", 0)]
-    public void R5_ShiftsAreRatedByTheBandAndCountPerfectOnes(int band, string rating, int perfect)
+    public void ShiftsAreRatedByTheBandAndCountPerfectOnes(int band, string rating, int perfect)
     {
         RaceScene("StreetRace", true);
         EngineHost.Run(4);
@@ -331,7 +331,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R5_TheLastGearHidesTheButtonAndNitroSlowsTheNeedle()
+    public void TheLastGearHidesTheButtonAndNitroSlowsTheNeedle()
     {
         RaceScene("StreetRace", true);
         EngineHost.Run(4);
@@ -350,7 +350,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R6_TheOpponentLaunchesShiftsAndBrakes()
+    public void TheOpponentLaunchesShiftsAndBrakes()
     {
         RaceScene("StreetRace", false);
         EngineHost.Frame();
@@ -372,7 +372,7 @@ public class RaceTests : GameTest
     [Theory]
     [InlineData("StreetRace", true, 11)]
     [InlineData("FirstRun", true, 10)]
-    public void R6_TheOpponentsGearsFollowTheIntendedResult(string raceType, bool isWin, int firstGear)
+    public void TheOpponentsGearsFollowTheIntendedResult(string raceType, bool isWin, int firstGear)
     {
         RaceScene(raceType, isWin);
         EngineHost.Frame();
@@ -380,7 +380,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R6_ShiftOddsFollowTheDifficulty()
+    public void ShiftOddsFollowTheDifficulty()
     {
         RaceScene("StreetRace", true);
         EngineHost.Frame();
@@ -412,7 +412,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R7_TheFinishDecidesTheWinnerAndTheSummaryCountsTheRewardsUp()
+    public void TheFinishDecidesTheWinnerAndTheSummaryCountsTheRewardsUp()
     {
         RaceScene("StreetRace", true);
         MissionManager.VinylReward = 100;
@@ -429,7 +429,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R7_ALostRaceScoresOnlyShiftsAndStartAndCanBeRetried()
+    public void ALostRaceScoresOnlyShiftsAndStartAndCanBeRetried()
     {
         RaceScene("StreetRace", false);
         MissionManager.RaceReward = 200;
@@ -456,7 +456,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R7_BestTimeAndGoldRewardSaveEachStepsGoldOnce()
+    public void BestTimeAndGoldRewardSaveEachStepsGoldOnce()
     {
         PlayerPrefs.SetInt("Gold", 10);
         RaceScene("StreetRace", true);
@@ -481,7 +481,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R7_ContinueSavesRewardsAndProgressAndGoesBackToTheGarage()
+    public void ContinueSavesRewardsAndProgressAndGoesBackToTheGarage()
     {
         PlayerPrefs.SetInt("Season_1_RankingRaceLevel", 100);
         Continue("StreetRace", true);
@@ -501,7 +501,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R7_BossWinsAdvanceTheRivalThenFinishTheLevel()
+    public void BossWinsAdvanceTheRivalThenFinishTheLevel()
     {
         PlayerPrefs.SetInt("CurrentLevel", 1);
         Continue("BossRace", true);

@@ -13,7 +13,7 @@ public class RewardTests : GameTest
     }
 
     [Fact]
-    public void W1_RewardVideosPayGoldAndSilverAndShowIt()
+    public void RewardVideosPayGoldAndSilverAndShowIt()
     {
         MenuManager menu = OpenRewards(5);
         Assert.True(Shown("VideoAddViewPopUp") && Shown("RewardMenu") && Shown("Menu_Cam"));
@@ -39,7 +39,7 @@ public class RewardTests : GameTest
     }
 
     [Fact]
-    public void W1_RewardButtonsFollowAdReadinessAndGameCount()
+    public void RewardButtonsFollowAdReadinessAndGameCount()
     {
         OpenRewards(4);
         VideoAddReviewPopUp popup = Only<VideoAddReviewPopUp>();
@@ -57,7 +57,7 @@ public class RewardTests : GameTest
     }
 
     [Fact]
-    public void W1_ExchangeMenusGoBackToTheRewardPopUp()
+    public void ExchangeMenusGoBackToTheRewardPopUp()
     {
         MenuManager menu = OpenRewards(1);
         VideoAddReviewPopUp popup = Only<VideoAddReviewPopUp>();
@@ -82,7 +82,7 @@ public class RewardTests : GameTest
     }
 
     [Fact]
-    public void W2_OffersExchangeGoldAndSilver()
+    public void OffersExchangeGoldAndSilver()
     {
         ReturningPlayer();
         PlayerPrefs.SetInt("Gold", 10);
@@ -107,7 +107,7 @@ public class RewardTests : GameTest
     }
 
     [Fact]
-    public void W3_QuickBoostSetsTheBoostOrAsksForCoins()
+    public void QuickBoostSetsTheBoostOrAsksForCoins()
     {
         ReturningPlayer();
         PlayerPrefs.SetInt("Gold", 4);
@@ -129,7 +129,7 @@ public class RewardTests : GameTest
     }
 
     [Fact]
-    public void W3_FreeRewardFromTheQuickBoostReturnsToTheRaceMenu()
+    public void FreeRewardFromTheQuickBoostReturnsToTheRaceMenu()
     {
         MenuManager menu = RaceMenu();
         Click("QuickBoost");

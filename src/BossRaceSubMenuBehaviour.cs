@@ -302,8 +302,8 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 
 		MissionManager.isWin = isWin;
 
-		CarSpecs car_spec_other = carsmanager.cars_specs [carsmanager.C_CarID];
-		MissionManager.NitroStage = car_spec_other.Turbo_Stage;
+		CarSpecs car = carsmanager.cars_specs [carsmanager.C_CarID];
+		MissionManager.NitroStage = car.Turbo_Stage;
 
 		//Calculating Race Reward
 		
@@ -317,8 +317,8 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 			MissionManager.RaceReward = 1525;
 		}
 		
-		int VinylIndex = car_spec_other.CurrentVinylIndex;
-		MissionManager.VinylReward = car_spec_other.RewardMoney [VinylIndex];
+		int VinylIndex = car.CurrentVinylIndex;
+		MissionManager.VinylReward = car.RewardMoney [VinylIndex];
 		
 	}
 
@@ -361,8 +361,8 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 		
 		MissionManager.isWin = isWin;
 		
-		CarSpecs car_spec_other = carsmanager.cars_specs [carsmanager.C_CarID];
-		MissionManager.NitroStage = car_spec_other.Turbo_Stage;
+		CarSpecs car = carsmanager.cars_specs [carsmanager.C_CarID];
+		MissionManager.NitroStage = car.Turbo_Stage;
 		
 		//Calculating Race Reward
 		
@@ -376,8 +376,8 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 			MissionManager.RaceReward = 1525;
 		}
 		
-		int VinylIndex = car_spec_other.CurrentVinylIndex;
-		MissionManager.VinylReward = car_spec_other.RewardMoney [VinylIndex];
+		int VinylIndex = car.CurrentVinylIndex;
+		MissionManager.VinylReward = car.RewardMoney [VinylIndex];
 		
 	}
 
@@ -421,8 +421,8 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 		
 		MissionManager.isWin = isWin;
 		
-		CarSpecs car_spec_other = carsmanager.cars_specs [carsmanager.C_CarID];
-		MissionManager.NitroStage = car_spec_other.Turbo_Stage;
+		CarSpecs car = carsmanager.cars_specs [carsmanager.C_CarID];
+		MissionManager.NitroStage = car.Turbo_Stage;
 		
 		//Calculating Race Reward
 		
@@ -436,8 +436,8 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 			MissionManager.RaceReward = 1525;
 		}
 		
-		int VinylIndex = car_spec_other.CurrentVinylIndex;
-		MissionManager.VinylReward = car_spec_other.RewardMoney [VinylIndex];
+		int VinylIndex = car.CurrentVinylIndex;
+		MissionManager.VinylReward = car.RewardMoney [VinylIndex];
 		
 	}
 

@@ -56,16 +56,16 @@ public class CarsManager : MonoBehaviour {
 	/// Also stores the count in PurchasedCars. An empty array gives 0.
 	/// </summary>
 	public int CollectedCar() {
-		int i = 0;
+		int count = 0;
 		for(int k = 0; k < cars_specs.Length;k++) {
 
 			if(cars_specs[k].isPurchased == true) {
-				i ++;
+				count ++;
 
 			}
 		}
-		PurchasedCars = i;
-		return i;
+		PurchasedCars = count;
+		return count;
 	}
 
 }

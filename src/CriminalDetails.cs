@@ -222,8 +222,8 @@ public class CriminalDetails : MonoBehaviour
         // was closed still counts.
         if (isTimer && !isBusted)
         {
-            long availabl = Convert.ToInt64(PlayerPrefs.GetString(myID + "_CriminalAvailableTime"));
-            AvailableDate = DateTime.FromBinary(availabl);
+            long available = Convert.ToInt64(PlayerPrefs.GetString(myID + "_CriminalAvailableTime"));
+            AvailableDate = DateTime.FromBinary(available);
             countdown = true;
         }
         else

@@ -26,11 +26,11 @@ public class EquipItems : MonoBehaviour
 
 				if (item != null)
 				{
-					InvGameItem b = new InvGameItem(id, item);
+					InvGameItem gi = new InvGameItem(id, item);
 					// Integer Random.Range excludes the upper bound, so quality runs from 0 to 11.
-					b.quality = (InvGameItem.Quality)Random.Range(0, qualityVariation);
-					b.itemLevel = NGUITools.RandomRange(item.minItemLevel, item.maxItemLevel);
-					eq.Equip(b);
+					gi.quality = (InvGameItem.Quality)Random.Range(0, qualityVariation);
+					gi.itemLevel = NGUITools.RandomRange(item.minItemLevel, item.maxItemLevel);
+					eq.Equip(gi);
 				}
 				else Debug.LogWarning("Can't resolve the item ID of " + id);
 			}

@@ -215,15 +215,14 @@ public class FF_DragAIController : MonoBehaviour
     {
         changeNow = true;
 
-        int change = 0;
-        change = Random.Range(0, 15);
+        int roll = Random.Range(0, 15);
         if(isEasy)
         {
-            if (change == 3 || change == 7 || change == 10)
+            if (roll == 3 || roll == 7 || roll == 10)
             {
                 PerfectShift();
             }
-            else if (change == 1 || change == 4 || change == 9 || change == 13)
+            else if (roll == 1 || roll == 4 || roll == 9 || roll == 13)
             {
                 LateShift();
             }
@@ -234,7 +233,7 @@ public class FF_DragAIController : MonoBehaviour
         }
         else if(isMedium)
         {
-            if (change == 3 || change == 7 || change == 10 || change == 12)
+            if (roll == 3 || roll == 7 || roll == 10 || roll == 12)
             {
                 EarlyShift();
             }

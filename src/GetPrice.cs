@@ -7,7 +7,7 @@ public class GetPrice : MonoBehaviour {
 	int Prize = 0;
 	public ScoreType ScoreType;
 	public AudioClip clip;
-	bool playAudio ;
+	bool countingDone ;
 	public float mydelay;
 	// Use this for initialization
 	void Start () {
@@ -60,13 +60,13 @@ public class GetPrice : MonoBehaviour {
 			gameObject.GetComponent<UILabel>().text = Prize.ToString();
 		}
 		// Stops the PrizeSound loop below.
-		playAudio = true;
+		countingDone = true;
 		
 	}
 
 	public IEnumerator PrizeSound()
 	{
-		if(!playAudio )
+		if(!countingDone )
 		{
 		if(ScoreType == ScoreType.OverAll)
 		{

@@ -211,9 +211,9 @@ public class MyBossSpecifications : MonoBehaviour
 		{	
 			if(PlayerPrefs.HasKey("isLevel_"+LevelID+"_Boss_"+i+"_Beated"))
 			{
-				int temp = PlayerPrefs.GetInt("isLevel_"+LevelID+"_Boss_"+i+"_Beated");
+				int beatenFlag = PlayerPrefs.GetInt("isLevel_"+LevelID+"_Boss_"+i+"_Beated");
 				
-				if(temp==1)
+				if(beatenFlag==1)
 				{
 					OponenetsBeat[i]=true;
 				}
@@ -244,53 +244,53 @@ public class MyBossSpecifications : MonoBehaviour
 	public int DifficulityLevelCalculation()
 	{
 		
-		float temp=0;
+		float scorePercent=0;
 
-		int index = 0;
+		int difficulty = 0;
 		
 		PlayerCurrentCarScore = carsmanager.C_CarScore;
 		
 		if(PlayerCurrentCarScore>=OponentRidelvl[CurrentOponent])
 		{
-			index = 0;
+			difficulty = 0;
 			isUpgradeReq = false;
 		}
 		else
 		{
 			// Player score as a percent of the rival level, for example 80 / 100 gives 80, which
 			// returns 2 and sets isUpgradeReq.
-			temp = ((float)PlayerCurrentCarScore/(float)OponentRidelvl[CurrentOponent])*100f;
+			scorePercent = ((float)PlayerCurrentCarScore/OponentRidelvl[CurrentOponent])*100f;
 			
 			// A ratio below 1 percent matches no branch, so it returns 0 and leaves isUpgradeReq
 			// unchanged.
-			if(temp>=1 && temp<75)
+			if(scorePercent>=1 && scorePercent<75)
 			{
-				index = 3;
+				difficulty = 3;
 				
 				isUpgradeReq = true;
 				
-			}else if(temp>=75 && temp<88)
+			}else if(scorePercent>=75 && scorePercent<88)
 			{
-				index = 2;
+				difficulty = 2;
 				isUpgradeReq = true;
 				
 			}
-			else if(temp>=88 && temp<95)
+			else if(scorePercent>=88 && scorePercent<95)
 			{
-				index = 1;
+				difficulty = 1;
 				
 				isUpgradeReq = false;
 			}
-			else if(temp>=95 && temp<100)
+			else if(scorePercent>=95 && scorePercent<100)
 			{
-				index = 0;
+				difficulty = 0;
 				
 				isUpgradeReq = false;
 			}
 
 		}
 		
-		return index;
+		return difficulty;
 		
 	}
 	

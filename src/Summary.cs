@@ -36,7 +36,7 @@ public class Summary : MonoBehaviour
     #region Local_Variables
 
     bool isdone;
-    int temp;
+    int perfectStartBonus;
     bool GoldAppear;
     #endregion
 
@@ -53,26 +53,26 @@ public class Summary : MonoBehaviour
 
             EnemyWin.SetActive(false);
             PlayerWin.SetActive(true);
-            int Result = 0;
+            int startBonus = 0;
             if (MissionManager.isPerfectStart == true)
             {
-                Result = 30;
+                startBonus = 30;
             }
             // Win score is vinyl + race reward + 15 per perfect shift + 30 for a perfect start.
             // For example, 100 + 200 + 3×15 + 30 = 375.
-            MissionManager.OverallScore = MissionManager.VinylReward + MissionManager.RaceReward + MissionManager.perfectShifts * 15 + Result;
+            MissionManager.OverallScore = MissionManager.VinylReward + MissionManager.RaceReward + MissionManager.perfectShifts * 15 + startBonus;
             RetryButton.SetActive(false);
             if (MissionManager.isBestTime == true)
             {
                 StartCoroutine(DelayEnable(2.0f, BestTimeObject));
                 MissionManager.isBestTime = false;
 
-                int tempGold = PlayerPrefs.GetInt("Gold");
+                int storedGold = PlayerPrefs.GetInt("Gold");
                 // Gold is a field that keeps the running total; only each step's gold is saved.
                 // With Gold 0 and GoldReward 2: best time makes Gold 5 and saves +5, then gold
                 // reward makes Gold 8 and saves +3.
                 Gold = Gold + 3 + MissionManager.GoldReward;
-                PlayerPrefs.SetInt("Gold", tempGold + 3 + MissionManager.GoldReward);
+                PlayerPrefs.SetInt("Gold", storedGold + 3 + MissionManager.GoldReward);
                 GoldAppear = true;
                 StartCoroutine(DelayEnable(3.5f, GoldCollectedObject));
 
@@ -80,9 +80,9 @@ public class Summary : MonoBehaviour
 
             if (MissionManager.isGoldReward == true)
             {
-                int tempGold = PlayerPrefs.GetInt("Gold");
+                int storedGold = PlayerPrefs.GetInt("Gold");
                 Gold = Gold + 1 + MissionManager.GoldReward;
-                PlayerPrefs.SetInt("Gold", tempGold + 1 + MissionManager.GoldReward);
+                PlayerPrefs.SetInt("Gold", storedGold + 1 + MissionManager.GoldReward);
                 // GoldAppear stops the gold pop-up being scheduled twice when best time and gold
                 // reward both apply. It is reset right after.
                 if (!GoldAppear)
@@ -100,14 +100,14 @@ public class Summary : MonoBehaviour
 
             EnemyWin.SetActive(true);
             PlayerWin.SetActive(false);
-            temp = 0;
+            perfectStartBonus = 0;
             if (MissionManager.isPerfectStart == true)
             {
-                temp = 30;
+                perfectStartBonus = 30;
             }
             // A loss scores only shifts and start. For example, 2 shifts plus a perfect start
             // gives 60.
-            MissionManager.OverallScore = MissionManager.perfectShifts * 15 + temp;
+            MissionManager.OverallScore = MissionManager.perfectShifts * 15 + perfectStartBonus;
             RetryButton.SetActive(true);
         }
 
@@ -154,16 +154,16 @@ public class Summary : MonoBehaviour
 
     public void Continue()
     {
-        float temp = PlayerPrefs.GetFloat("DistanceTravel");
+        float distanceTravelled = PlayerPrefs.GetFloat("DistanceTravel");
         // Each continued race adds a fixed 0.8046 to the stored distance.
-        PlayerPrefs.SetFloat("DistanceTravel", temp + 0.8046f);
+        PlayerPrefs.SetFloat("DistanceTravel", distanceTravelled + 0.8046f);
         int coins = PlayerPrefs.GetInt("Coins");
         PlayerPrefs.SetInt("Coins", coins + MissionManager.OverallScore);
-        coins = PlayerPrefs.GetInt("Gold");
+        int gold = PlayerPrefs.GetInt("Gold");
         // GoldReward is saved here unless OnEnable already saved it with a best time or gold reward.
         if (Gold == 0)
         {
-            PlayerPrefs.SetInt("Gold", coins + MissionManager.GoldReward);
+            PlayerPrefs.SetInt("Gold", gold + MissionManager.GoldReward);
         }
         if (MissionManager.RaceType == "MostWanted" && MissionManager.isRaceWon)
         {
@@ -180,13 +180,12 @@ public class Summary : MonoBehaviour
         {
 
             PlayerPrefs.SetInt("isLevel_" + MissionManager.PlayerLevel + "_Boss_" + MissionManager.CurrentOponent + "_Beated", 1);
-            coins = 0;
-            coins = PlayerPrefs.GetInt("Level_" + MissionManager.PlayerLevel + "_CurrentOponent");
+            int currentOponent = PlayerPrefs.GetInt("Level_" + MissionManager.PlayerLevel + "_CurrentOponent");
             // The opponent counter advances up to 9. A win with it at 9 marks the level finished
             // instead, and the level goes up except in season 3.
-            if (coins != 9)
+            if (currentOponent != 9)
             {
-                PlayerPrefs.SetInt("Level_" + MissionManager.PlayerLevel + "_CurrentOponent", coins + 1);
+                PlayerPrefs.SetInt("Level_" + MissionManager.PlayerLevel + "_CurrentOponent", currentOponent + 1);
             }
             else
             {
@@ -203,10 +202,9 @@ public class Summary : MonoBehaviour
 
         if (MissionManager.RaceType == "RankingRace" && MissionManager.isRaceWon)
         {
-            coins = 0;
-            coins = PlayerPrefs.GetInt("Season_" + MissionManager.SelectedSeason + "_RankingRaceLevel");
+            int rankingLevel = PlayerPrefs.GetInt("Season_" + MissionManager.SelectedSeason + "_RankingRaceLevel");
             // A ranking win lowers the season's stored level by one.
-            PlayerPrefs.SetInt("Season_" + MissionManager.SelectedSeason + "_RankingRaceLevel", coins - 1);
+            PlayerPrefs.SetInt("Season_" + MissionManager.SelectedSeason + "_RankingRaceLevel", rankingLevel - 1);
             PlayerPrefs.SetInt("isRankingtRacePlayed", 1);
         }
         if (MissionManager.RaceType == "StreetRace" && MissionManager.isRaceWon)

@@ -26,7 +26,7 @@ public class EnemyMeterScript : MonoBehaviour
 
     void Start()
     {
-        Enemy = Enemy = GameObject.FindWithTag("Enemy").GetComponent<FF_DragAIController>();
+        Enemy = GameObject.FindWithTag("Enemy").GetComponent<FF_DragAIController>();
     }
     // Update is called once per frame
     void Update()

@@ -21,7 +21,7 @@ public class GameButtonBehaviour : MonoBehaviour {
 	public bool isfocused;
 	public bool isRaceMenu;
 	public GameObject ButtonFX;
-	GameObject tempGO;
+	GameObject menuManagerObject;
 
 	/// <summary>
 	/// Focus state is applied each time the button is shown, so the breathing animation and effect
@@ -46,8 +46,8 @@ public class GameButtonBehaviour : MonoBehaviour {
 		
 		// Needs exactly one object tagged MenuManager in the scene, or GetComponent fails on null;
 		// this replaces any inspector-assigned value.
-		tempGO = GameObject.FindGameObjectWithTag("MenuManager");
-		menumanager = tempGO.GetComponent<MenuManager>();
+		menuManagerObject = GameObject.FindGameObjectWithTag("MenuManager");
+		menumanager = menuManagerObject.GetComponent<MenuManager>();
 		
 	}
 	
@@ -220,8 +220,7 @@ public class GameButtonBehaviour : MonoBehaviour {
 			MyRtPrnt_MainMen.GetComponent<MyBehaviour>().MyContentsToDisplay = menumanager.GetComponent<MenuManager>().GarageMenu;
 			// Cars are switched off through the object tagged CarManager before the garage or
 			// upgrade content is displayed.
-			GameObject tempGO = GameObject.FindGameObjectWithTag("CarManager");
-			tempGO.GetComponent<CarsManager>().Dis_Cars();
+			GameObject.FindGameObjectWithTag("CarManager").GetComponent<CarsManager>().Dis_Cars();
 			MyRtPrnt_MainMen.GetComponent<MyBehaviour>().DisplayContents();
 			menumanager.currentmenuindex=MenuIndex.atGarageMenu;
 			menumanager.recentmenuindex=MenuIndex.atMainMenu;
@@ -230,8 +229,7 @@ public class GameButtonBehaviour : MonoBehaviour {
 			menumanager.Menu_Cam.SetActive(true);
 			menumanager.Rig_Cam.SetActive(false);
 			MyRtPrnt_MainMen.GetComponent<MyBehaviour>().MyContentsToDisplay = menumanager.GetComponent<MenuManager>().CarUpgradeMenu;
-			GameObject tempGO2 = GameObject.FindGameObjectWithTag("CarManager");
-			tempGO2.GetComponent<CarsManager>().Dis_Cars();
+			GameObject.FindGameObjectWithTag("CarManager").GetComponent<CarsManager>().Dis_Cars();
 			MyRtPrnt_MainMen.GetComponent<MyBehaviour>().DisplayContents();
 			menumanager.currentmenuindex=MenuIndex.atCarUpgradeMenu;
 			break;

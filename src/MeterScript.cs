@@ -11,7 +11,7 @@ public class MeterScript : MonoBehaviour {
 	void Start(){
 		// This needs an object tagged "Player" that has an FF_DragCarController. Its MaxSpeed sets
 		// the rev rate before launch.
-		Player = Player = GameObject.FindWithTag ("Player").GetComponent<FF_DragCarController> ();
+		Player = GameObject.FindWithTag ("Player").GetComponent<FF_DragCarController> ();
 		MeterUpSpeed = Player.MeterUp;
 		MeterStartSpeed = Player.MaxSpeed;		
 	}

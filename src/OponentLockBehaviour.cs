@@ -33,9 +33,8 @@ public class OponentLockBehaviour : MonoBehaviour {
 	
 	public void EnableMainOponentAvatar()
 	{
-		int OponentID=0;
 		// PlayerCurrentLevel is 1-based here; a level of 0 indexes out of range.
-		OponentID=OponentsLevelSpecification[PlayerCurrentLevel-1].OponentsID[CurrentOponent];
+		int OponentID=OponentsLevelSpecification[PlayerCurrentLevel-1].OponentsID[CurrentOponent];
 		// IDs 1 to 5 map to avatar slots 0 to 4; any other ID leaves every avatar hidden.
 		switch(OponentID)
 		{

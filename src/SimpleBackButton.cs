@@ -8,7 +8,7 @@ public class SimpleBackButton : MonoBehaviour
     #endregion
 
     #region Local_Variables
-    GameObject tempGO;
+    GameObject menuManagerObject;
     MenuManager menumanager;
     #endregion
 
@@ -19,8 +19,8 @@ public class SimpleBackButton : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        tempGO = GameObject.FindGameObjectWithTag("MenuManager");
-        menumanager = tempGO.GetComponent<MenuManager>();
+        menuManagerObject = GameObject.FindGameObjectWithTag("MenuManager");
+        menumanager = menuManagerObject.GetComponent<MenuManager>();
     }
     #endregion
 
